@@ -1,0 +1,266 @@
+using UnityEngine;
+using System.Collections;
+using DG.Tweening;
+using EZ_Pooling;
+
+public class ItemManager : _ConstData{
+
+	public ParticleManager g_ParticleManagerScript;
+	public AudioManager g_AudioManagerScript;
+	public UIManagerGameScene g_UIManagerScript;
+	public StageManager g_StageManagerScript;
+
+	Transform a_ItemTransform;
+
+	ItemController[] a_ItemObjArray;
+	public GameObject[] arrayItems;
+	public GameObject[] obj_FloorClearKeyPos;
+
+	int keyCount = 0;
+
+	void Awake(){
+
+		a_ItemObjArray = new ItemController[20];
+	}
+
+
+	//Create Item.
+	public void SetWeaponItem(Vector3 createPos, int YPos, int XPos){
+
+		switch(GameManager.Instance.N_PlayerCharacter){
+		case 50101:
+		case 50102:
+		case 50103:
+		case 50104:
+		case 50105:
+		case 50106:
+		case 50107:
+		case 50108:
+		case 50109:
+		case 50110:
+		case 50111:
+		case 50112:
+		case 50113:
+		case 50114:
+		case 50115:
+		case 50116:
+		case 50117:
+		case 50118:
+		case 50119:
+		case 50120:
+		case 50121:
+		case 50122:
+		case 50123:
+		case 50124:
+		case 50125:
+		case 50126:
+		case 50127:
+		case 50129:
+		case 50130:
+		case 50131:
+		case 50132:
+		case 50136:
+		case 50137:
+		case 50138:
+		case 50500:
+		case 50501:
+		case 50502:
+		case 50503:
+		case 50504:
+		case 50505:
+			SetCreateItem(ITEM_WEAPON_AXE, createPos, YPos, XPos);
+			break;
+		case 50128:
+			SetCreateItem(ITEM_WEAPON_BAT, createPos, YPos, XPos);
+			break;
+
+		case 50135:
+			SetCreateItem(ITEM_WEAPON_CHAINSAW, createPos, YPos, XPos);
+			break;
+
+		case 50134:
+			SetCreateItem(ITEM_AMMOBOX, createPos, YPos, XPos);
+			break;
+		case 50133:
+			SetCreateItem(ITEM_BEAMSAVOR, createPos, YPos, XPos);
+			break;
+		}
+	}
+
+	public void SetCreateItem(int itemType, Vector3 createPos, int YPos, int XPos){
+		switch(itemType){
+		case ITEM_NARROW_SIGHT:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+				
+				if(a_ItemObjArray[i] == null){
+					
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[0].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_KEY:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[1].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_BLANK); // For Floor Clear Key
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+
+					StartCoroutine(KeyMoveSequence(i,keyCount));
+					keyCount = keyCount + 1;
+					break;
+				}
+			}
+			break;
+		case ITEM_WEAPON_AXE:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[2].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_WEAPON_BAT:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[3].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_WEAPON_CHAINSAW:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[4].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_WEAPON_CHAINSAW_BULLET:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[5].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_MOVE_BULLET);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					a_ItemObjArray[i].SetMoveDirection (YPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_AMMOBOX:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[6].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		case ITEM_SWAT_BOMB:
+			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+				if(a_ItemObjArray[i] == null){
+
+					a_ItemTransform = EZ_PoolManager.Spawn(arrayItems[7].transform, createPos, Quaternion.identity);
+					a_ItemObjArray[i] = a_ItemTransform.GetComponent<ItemController>();
+					a_ItemObjArray[i].SetArrayIndex(i);
+					a_ItemObjArray[i].SetItemState(ITEM_STATE_CREATE);
+					a_ItemObjArray[i].SetItemType(itemType);
+					a_ItemObjArray[i].SetYXPos(YPos, XPos);
+					break;
+				}
+			}
+			break;
+		}
+	}
+
+	IEnumerator KeyMoveSequence(int index, int keyCount){
+
+		a_ItemObjArray[index].transform.DOLocalMove(obj_FloorClearKeyPos[keyCount].transform.position, 1.0f);
+		yield return new WaitForSeconds(1.0f);
+		g_ParticleManagerScript.SetBoomParticle(PARTICLE_HIT_RAINBOW_01, obj_FloorClearKeyPos [keyCount].transform.position, 1.0f, false, null, MOVE_DIRECTION_NULL);
+		g_AudioManagerScript.Audio_Play_Effect(AUDIO_EFFECT_GET_COIN);
+		RemoveGameObjItem(index);
+		g_UIManagerScript.PlusPlayerKey(1);
+		g_StageManagerScript.KeyIncreaseAni(1);
+
+	}
+
+	public void AllRemoveItem(){
+
+		for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
+
+			if(a_ItemObjArray[i] != null){
+
+				RemoveGameObjItem(i);
+			}
+		}
+	}
+
+	public void RemoveGameObjItem(int index){
+		EZ_PoolManager.Despawn (a_ItemObjArray[index].transform);
+		a_ItemObjArray [index] = null;
+	}
+
+	public void CreateKeyForFloorClear(int CreateCount){
+		keyCount = 1;  // 0 -> 1 Change -> Key row one less 
+		StartCoroutine(CreateRewardKey (CreateCount));
+	}
+
+	IEnumerator CreateRewardKey(int CreateCount){
+		if (CreateCount >= 1) {
+			SetCreateItem (ITEM_KEY , obj_FloorClearKeyPos[0].transform.position , 0 , 0);
+		}
+		yield return new WaitForSeconds(0.2f);
+		if (CreateCount >= 2) {
+			SetCreateItem (ITEM_KEY , obj_FloorClearKeyPos[0].transform.position , 0 , 0);
+		}
+		yield return new WaitForSeconds(0.2f);
+		if (CreateCount >= 3) {
+			SetCreateItem (ITEM_KEY , obj_FloorClearKeyPos[0].transform.position , 0 , 0);
+		}
+	}
+
+}
