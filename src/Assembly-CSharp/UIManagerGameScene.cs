@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Tapjoy;
 
 public partial class UIManagerGameScene : _ConstData
 {
@@ -323,7 +322,7 @@ public partial class UIManagerGameScene : _ConstData
 
         obj_Btn_PurchaseKey.SetActive(true);
         obj_Btn_Normal_PurchaseKey.SetActive(false);
-        obj_Btn_Nanoo_Community.SetActive(true);
+        obj_Btn_Renrevia_Community.SetActive(true);
         SetIntroBtnsActive(true);
         g_CameraManagerScript.CameraChangeToMain();
         g_MinionManagerScript.AllRemoveSnakeTailMinion();
@@ -543,7 +542,7 @@ public partial class UIManagerGameScene : _ConstData
         {
             if (GetInternetCheck())
             {
-                LoadWebview(url_NanooCommunity);
+                LoadWebview(url_RenreviaCommunity);
             }
             else
             {
@@ -747,7 +746,7 @@ public partial class UIManagerGameScene : _ConstData
 
         obj_Btn_PurchaseKey.SetActive(true);
         obj_Btn_Normal_PurchaseKey.SetActive(false);
-        obj_Btn_Nanoo_Community.SetActive(true);
+        obj_Btn_Renrevia_Community.SetActive(true);
         SetIntroBtnsActive(true);
 
 
@@ -794,7 +793,7 @@ public partial class UIManagerGameScene : _ConstData
 
         obj_Btn_PurchaseKey.SetActive(false);
         obj_Btn_Normal_PurchaseKey.SetActive(true);
-        obj_Btn_Nanoo_Community.SetActive(false);
+        obj_Btn_Renrevia_Community.SetActive(false);
         
 
         g_GameMangerScript.SetGameState(GAME_STATE_RANK_CHARACTER);

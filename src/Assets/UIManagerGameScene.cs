@@ -40,7 +40,7 @@ public partial class UIManagerGameScene : _ConstData
         obj_Btn_Back.transform.position = new Vector2(f_Btn_Left_In_Pos, f_Btn_Bottom_Out_Pos);
         obj_Btn_TryAgain.transform.position = new Vector2(Screen.width * 0.16f * 0.75f, f_Btn_Bottom_Out_Pos);
 
-        obj_Btn_Nanoo_Community.transform.position = new Vector2(f_Btn_Right_In_Pos, Screen.height * 0.09f * 10);
+        obj_Btn_Renrevia_Community.transform.position = new Vector2(f_Btn_Right_In_Pos, Screen.height * 0.09f * 10);
         obj_Btn_Play.transform.position = new Vector2(f_Btn_Right_In_Pos, f_Btn_Bottom_Out_Pos);
         obj_Btn_Gacha_Sub.transform.position = new Vector2(f_Btn_Right_In_Pos, f_Btn_Bottom_Out_Pos);
 
@@ -125,7 +125,7 @@ public partial class UIManagerGameScene : _ConstData
             else
             {
                 obj_Intro_Key_Set.SetActive(true);
-                obj_Btn_Nanoo_Community.SetActive(true);
+                obj_Btn_Renrevia_Community.SetActive(true);
 
                 if(GameManager.Instance.N_Selected_Floor > _ADUnlockStage && GameManager.Instance.B_server_info_View_CrossPromotion)
                 {
@@ -167,7 +167,7 @@ public partial class UIManagerGameScene : _ConstData
                 g_StageManagerScript.SetSelectStageDefault();
 
                  obj_Intro_Key_Set.SetActive(true);
-                 obj_Btn_Nanoo_Community.SetActive(true);
+                 obj_Btn_Renrevia_Community.SetActive(true);
 
                  obj_InputField_UI.SetActive(false);
                  obj_iField_Nickname.SetActive(false);
@@ -553,7 +553,7 @@ public partial class UIManagerGameScene : _ConstData
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
 
-                case GAME_STATE_CREDITS:
+                case GAME_STATE_POPUP_ON_CREDITS:
                     g_GameMangerScript.SetGameState(GAME_STATE_SETTING);
                     obj_Setting_UI.SetActive(true);
                     obj_Credits_UI.SetActive(false);
@@ -729,7 +729,7 @@ public partial class UIManagerGameScene : _ConstData
                             StartCoroutine(GameStartFadeInOut());
                             obj_Btn_PurchaseKey.SetActive(false);
                             obj_Btn_Normal_PurchaseKey.SetActive(true);
-                            obj_Btn_Nanoo_Community.SetActive(false);
+                            obj_Btn_Renrevia_Community.SetActive(false);
                         }
                         else
                         {
@@ -744,7 +744,7 @@ public partial class UIManagerGameScene : _ConstData
                         StartCoroutine(GameStartFadeInOut());
                         obj_Btn_PurchaseKey.SetActive(false);
                         obj_Btn_Normal_PurchaseKey.SetActive(true);
-                        obj_Btn_Nanoo_Community.SetActive(false);
+                        obj_Btn_Renrevia_Community.SetActive(false);
                     }
                     break;
                 }
@@ -787,7 +787,7 @@ public partial class UIManagerGameScene : _ConstData
                     break;
                 }
 
-            case GAME_STATE_RANK_WITH_CHARACTER:
+            case GAME_STATE_RANK_CHARACTER:
                 {
                     n_FinalChooseMinionType = n_ChooseMinionType;
                     g_MinionManagerScript.SetChangeMinionType(n_FinalChooseMinionType);

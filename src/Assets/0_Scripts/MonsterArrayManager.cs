@@ -242,7 +242,7 @@ public class MonsterArrayManager : _ConstData {
             case MONSTER_TYPE_GAS_ZOMBIE:
                 n_MonsterArrayNum=2;
                 break;
-            case MONSTER_TYPE_SPARK_ZOMBIE:
+            case MONSTER_TYPE_HALF_ZOMBIE:
                 n_MonsterArrayNum=3;
                 break;
             case MONSTER_TYPE_BLOOD_ZOMBIE:

@@ -167,7 +167,7 @@ public class ItemManager : _ConstData{
 				}
 			}
 			break;
-		case ITEM_WEAPON_CHAINSAW_BULLET:
+		case ITEM_SHOTGUN_BULLET:
 			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
 
 				if(a_ItemObjArray[i] == null){

@@ -32,7 +32,7 @@ public partial class UIManagerGameScene : _ConstData {
 		obj_Intro_UI.SetActive(true);
 		obj_Btn_PurchaseKey.SetActive(true);
 		obj_Btn_Normal_PurchaseKey.SetActive(false);
-		obj_Btn_Nanoo_Community.SetActive(true);
+		obj_Btn_Renrevia_Community.SetActive(true);
 		
 		SetIntroBtnsActive(true);
 		
@@ -186,7 +186,7 @@ public partial class UIManagerGameScene : _ConstData {
 		obj_Stage_Fail.SetActive(false);
 		obj_Btn_PurchaseKey.SetActive(false);
 		obj_Btn_Normal_PurchaseKey.SetActive(true);
-		obj_Btn_Nanoo_Community.SetActive(false);
+		obj_Btn_Renrevia_Community.SetActive(false);
 		
 		UnactiveIntroImg();
 		g_CameraManagerScript.CameraChangeToMain();
@@ -552,7 +552,7 @@ public partial class UIManagerGameScene : _ConstData {
 		obj_Intro_UI.SetActive(true);
 		obj_Btn_PurchaseKey.SetActive(false);
 		obj_Btn_Normal_PurchaseKey.SetActive(true);
-		obj_Btn_Nanoo_Community.SetActive(false);
+		obj_Btn_Renrevia_Community.SetActive(false);
 		
 		UnactiveIntroImg();
 		g_CameraManagerScript.CameraChangeToMain();
@@ -631,7 +631,7 @@ public partial class UIManagerGameScene : _ConstData {
 		
 		obj_Btn_PurchaseKey.SetActive(true);
 		obj_Btn_Normal_PurchaseKey.SetActive(false);
-		obj_Btn_Nanoo_Community.SetActive(true);
+		obj_Btn_Renrevia_Community.SetActive(true);
 		g_MinionManagerScript.AllRemoveGameObjMinion();
 		
 		g_StageManagerScript.ElevatorInsideVisible(false);
@@ -696,7 +696,7 @@ public partial class UIManagerGameScene : _ConstData {
 		obj_Intro_Key_Set.SetActive(true);
 		obj_Btn_PurchaseKey.SetActive(false);
 		obj_Btn_Normal_PurchaseKey.SetActive(true);
-		obj_Btn_Nanoo_Community.SetActive(false);
+		obj_Btn_Renrevia_Community.SetActive(false);
 		obj_Stage_Fail.SetActive(true);
 
 		

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using SimpleJSON;
-using Tapjoy;
 #if UNITY_ANDROID
 using Stores;
 #elif UNITY_IOS || UNITY_TVOS
@@ -138,7 +137,7 @@ public partial class UIManagerGameScene : _ConstData
                     else
                     {
                         AlertPopupPrograssON();
-                        AlertPopupSwitch(1, _ConstData.text_Video_Not_Available);
+                        AlertPopupSwitch(1, text_Video_Not_Available);
                     }
                 }
                 else
@@ -154,7 +153,7 @@ public partial class UIManagerGameScene : _ConstData
                     else
                     {
                         AlertPopupPrograssON();
-                        AlertPopupSwitch(1, _ConstData.text_Video_Not_Available);
+                        AlertPopupSwitch(1, text_Video_Not_Available);
                     }
                 }
             }
@@ -169,13 +168,13 @@ public partial class UIManagerGameScene : _ConstData
             else if (GameManager.Instance.B_server_info_unityads_use == false && GameManager.Instance.B_server_info_adcolony_use == false)
             {
                 AlertPopupPrograssON();
-                AlertPopupSwitch(1, _ConstData.text_Fail_Play_Video);
+                AlertPopupSwitch(1, text_Fail_Play_Video);
             }
         }
         else
         {
             AlertPopupPrograssON();
-            AlertPopupSwitch(1, _ConstData.text_Internet_Disconnect);
+            AlertPopupSwitch(1, text_Internet_Disconnect);
         }
     }
 
@@ -191,7 +190,7 @@ public partial class UIManagerGameScene : _ConstData
         else
         {
             AlertPopupPrograssON();
-            AlertPopupSwitch(1, _ConstData.text_Internet_Disconnect);
+            AlertPopupSwitch(1, text_Internet_Disconnect);
         }
         
     }
@@ -597,7 +596,7 @@ public partial class UIManagerGameScene : _ConstData
             if (www.error != null)
             {
                 AlertPopupPrograssON();
-                AlertPopupSwitch(1, _ConstData.text_Coupon_Wrong);
+                AlertPopupSwitch(1, text_Coupon_Wrong);
             }
             else
             {
@@ -631,7 +630,7 @@ public partial class UIManagerGameScene : _ConstData
             {
                 b_PrucahseRequestSuccess = false;
                 b_AlertPrograssDone = true;
-                AlertPopupSwitch(1, _ConstData.text_Fail_Purchase_Item);
+                AlertPopupSwitch(1, text_Fail_Purchase_Item);
             }
             else {
                 PurchaseSendRequestResult(www.text);
@@ -653,7 +652,7 @@ public partial class UIManagerGameScene : _ConstData
                     {
                         b_PrucahseRequestSuccess = false;
                         b_AlertPrograssDone = true;
-                        AlertPopupSwitch(1, _ConstData.text_Fail_Purchase_Item);
+                        AlertPopupSwitch(1, text_Fail_Purchase_Item);
                     }
 
                 }
@@ -700,7 +699,7 @@ public partial class UIManagerGameScene : _ConstData
         else
         {
             AlertPopupPrograssON();
-            AlertPopupSwitch(1, _ConstData.text_Internet_Disconnect);
+            AlertPopupSwitch(1, text_Internet_Disconnect);
         }
     }
 
@@ -748,7 +747,7 @@ public partial class UIManagerGameScene : _ConstData
             obj_Stage_Fail.SetActive(false);
             obj_Btn_PurchaseKey.SetActive(false);
             obj_Btn_Normal_PurchaseKey.SetActive(true);
-            obj_Btn_Nanoo_Community.SetActive(false);
+            obj_Btn_Renrevia_Community.SetActive(false);
             obj_Intro_Btns_UI.SetActive(false);
             obj_Btn_Remove_AD.SetActive(false);
             obj_Btn_Free_Key.SetActive(false);
@@ -768,7 +767,7 @@ public partial class UIManagerGameScene : _ConstData
         yield return www;
         Sprite sprite = new Sprite();
         sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
-        img_NanooEvent.GetComponent<Image>().sprite = sprite;
+        img_RenreviaEvent.GetComponent<Image>().sprite = sprite;
     }
 
     public void DownloadCrossPromotion()
@@ -806,7 +805,7 @@ public partial class UIManagerGameScene : _ConstData
         obj_CrossPromotion_UI.SetActive(false);
         obj_Btn_PurchaseKey.SetActive(true);
         obj_Btn_Normal_PurchaseKey.SetActive(false);
-        obj_Btn_Nanoo_Community.SetActive(true);
+        obj_Btn_Renrevia_Community.SetActive(true);
         obj_Intro_Btns_UI.SetActive(true);
         obj_Intro_UI.SetActive(true);
         obj_Btn_Remove_AD.SetActive(true);

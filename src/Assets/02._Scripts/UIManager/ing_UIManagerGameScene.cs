@@ -150,11 +150,11 @@ public partial class UIManagerGameScene : _ConstData
             nHadKey = localSave.KeyCount;
         }
 
-        if (f_Ratio >= _ConstData.f_TimeCheck_Percent_01 && f_Ratio < _ConstData.f_TimeCheck_Percent_02)
+        if (f_Ratio >= f_TimeCheck_Percent_01 && f_Ratio < f_TimeCheck_Percent_02)
             nResult = 1;
-        else if (f_Ratio >= _ConstData.f_TimeCheck_Percent_02 && f_Ratio < _ConstData.f_TimeCheck_Percent_03)
+        else if (f_Ratio >= f_TimeCheck_Percent_02 && f_Ratio < f_TimeCheck_Percent_03)
             nResult = 2;
-        else if (f_Ratio >= _ConstData.f_TimeCheck_Percent_03)
+        else if (f_Ratio >= f_TimeCheck_Percent_03)
             nResult = 3;
 
         if (nResult >= nHadKey)
@@ -323,11 +323,11 @@ public partial class UIManagerGameScene : _ConstData
                     ClosePopupUI();
                     break;
 
-                case GAME_STATE_CROSS_PROMOTION:
+                case GAME_STATE_POPUP_ON_CROSSPROMOTION:
                     CloseCrossPromotionUI();
                     break;
 
-                case GAME_STATE_POPUP_ON_MAIN_INTERNET:
+                case GAME_STATE_INTERNET_POPUP_ON:
                     CloseInternetConnectPopup();
                     break;
 
@@ -339,7 +339,7 @@ public partial class UIManagerGameScene : _ConstData
                 case GAME_STATE_SELECT_STAGE_ACHIEVEMENT_TAB:
                 case GAME_STATE_SELECT_STAGE_OPEN_LEADERBOARD:
                 case GAME_STATE_SELECT_STAGE_VIEW_AD:
-                case GAME_STATE_SELECT_STAGE_RANKING:
+                case GAME_STATE_RANKING:
                     StartCoroutine(BackToSelectStage());
                     break;
 
@@ -351,41 +351,41 @@ public partial class UIManagerGameScene : _ConstData
                     KeyPopupOFF();
                     break;
 
-                case GAME_STATE_CHARACTER_CHANGE:
+                case GAME_STATE_CHEARACTER_SELECT_ING:
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
 
-                case GAME_STATE_CHARACTER_CHANGE_NAN:
+                case GAME_STATE_CHARACTER_GACHA_END:
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
 
-                case GAME_STATE_GAME_PLAYING_INGAME:
+                case GAME_STATE_PLAY:
                     if (b_IsUITutorialDone)
                     {
                         SetGamePause(true);
                     }
                     break;
 
-                case GAME_STATE_GAME_PLAYING_PAUSE:
+                case GAME_STATE_PAUSE:
                     SetGamePause(false);
                     break;
 
-                case GAME_STATE_GAMEOVER:
+                case GAME_STATE_OVER_START:
                     if (b_CanInputBtn)
                     {
                         StartCoroutine(BackToHomeFadeInOut());
                     }
                     break;
 
-                case GAME_STATE_POPUP_ON_COUPON_INPUT:
+                case GAME_STATE_COUPON:
                     CloseCoupon();
                     break;
 
-                case GAME_STATE_SHOTDOWN:
+                case GAME_STATE_HOME_PAUSE:
                     PushHomeBtnAndroid(false);
                     break;
 
-                case GAME_STATE_SETTING_CREDIT:
+                case GAME_STATE_POPUP_ON_CREDITS:
                     g_GameMangerScript.SetGameState(GAME_STATE_SETTING);
                     obj_Setting_UI.SetActive(true);
                     obj_Credits_UI.SetActive(false);
@@ -585,7 +585,7 @@ public partial class UIManagerGameScene : _ConstData
             obj_Stage_Fail.SetActive(false);
             obj_Btn_PurchaseKey.SetActive(false);
             obj_Btn_Normal_PurchaseKey.SetActive(true);
-            obj_Btn_Nanoo_Community.SetActive(false);
+            obj_Btn_Renrevia_Community.SetActive(false);
             obj_Intro_Btns_UI.SetActive(false);
             obj_Btn_Remove_AD.SetActive(false);
 
@@ -635,7 +635,7 @@ public partial class UIManagerGameScene : _ConstData
 
             obj_Btn_PurchaseKey.SetActive(true);
             obj_Btn_Normal_PurchaseKey.SetActive(false);
-            obj_Btn_Nanoo_Community.SetActive(true);
+            obj_Btn_Renrevia_Community.SetActive(true);
             obj_Intro_Btns_UI.SetActive(true);
             obj_Intro_UI.SetActive(true);
             obj_Btn_Remove_AD.SetActive(true);

@@ -273,16 +273,16 @@ public class MonsterManager : _ConstData {
         this.n_ZombieDirection = direction;
 
         switch(direction) {
-            case MOVE_DIRECTION_TO_UP:
+            case MOVE_DIRECTION_FORWARD:
                 this.f_RotationAngle = 0.0f;
                 break;
-            case MOVE_DIRECTION_TO_RIGHT:
+            case MOVE_DIRECTION_RIGHT:
                 this.f_RotationAngle = 90.0f;
                 break;
-            case MOVE_DIRECTION_TO_DOWN:
+            case MOVE_DIRECTION_BACK:
                 this.f_RotationAngle = 180.0f;
                 break;
-            case MOVE_DIRECTION_TO_LEFT:
+            case MOVE_DIRECTION_LEFT:
                 this.f_RotationAngle = 270.0f;
                 break;
         }
@@ -295,16 +295,16 @@ public class MonsterManager : _ConstData {
     
     public void MonsterMoving() { 
         switch(n_MoveDirection) {
-        case MOVE_DIRECTION_TO_UP:
+        case MOVE_DIRECTION_FORWARD:
             gameObject.transform.Translate (Vector3.forward *(f_MonsterMoveSpeed) * Time.deltaTime);
             break;
-        case MOVE_DIRECTION_TO_RIGHT:
+        case MOVE_DIRECTION_RIGHT:
             gameObject.transform.Translate (Vector3.right *(f_MonsterMoveSpeed) * Time.deltaTime);
             break;
-        case MOVE_DIRECTION_TO_DOWN:
+        case MOVE_DIRECTION_BACK:
             gameObject.transform.Translate (Vector3.forward *(f_MonsterMoveSpeed) * Time.deltaTime * -1);
             break;
-        case MOVE_DIRECTION_TO_LEFT:
+        case MOVE_DIRECTION_LEFT:
              gameObject.transform.Translate (Vector3.right *(f_MonsterMoveSpeed) * Time.deltaTime * -1);
             break;
         }

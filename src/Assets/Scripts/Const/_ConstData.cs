@@ -105,6 +105,40 @@ public class _ConstData : MonoBehaviour
     public const int GAME_STATE_POPUP_ON_COUPON_REWARD          = 9048;
     public const int GAME_STATE_HOME_PAUSE                      = 9049;
     public const int GAME_STATE_INTERNET_POPUP_ON               = 9050;
+    public const int GAME_STATE_TITLE                           = 9051;
+    public const int GAME_STATE_SELECT_STAGE                    = 9052;
+    public const int GAME_STATE_SELECT_STAGE_ACHIEVEMENT_TAB    = 9053;
+    public const int GAME_STATE_SELECT_STAGE_OPEN_LEADERBOARD   = 9054;
+    public const int GAME_STATE_SELECT_STAGE_VIEW_AD            = 9055;
+    public const int GAME_STATE_SELECT_CHARACTER                = 9056;
+
+    public const int GAME_STATE_TUTORIAL_STANDBY                = 9101;
+    public const int GAME_STATE_TUTORIAL_WAIT_SHOOTING          = 9102;
+    public const int GAME_STATE_TUTORIAL_GUNT_TEXTURE           = 9103;
+    public const int GAME_STATE_TUTORIAL_TEXTURE                = 9104;
+    public const int GAME_STATE_TUTORIAL_END                    = 9105;
+    public const int GAME_STATE_STAGE_REPLAYING                 = 9106;
+    public const int GAME_STATE_STAGE_RESPAWN_MINION            = 9107;
+    public const int GAME_STATE_STAGE_WAIT                      = 9108;
+    public const int GAME_STATE_STAGE_START_MINION              = 9109;
+    public const int GAME_STATE_STAGE_START_NONPLAY             = 9110;
+    public const int GAME_STATE_STAGE_END_COUNTING              = 9111;
+    public const int GAME_STATE_STAGE_IDLE_BUTTONS              = 9112;
+    public const int GAME_STATE_STAGE_CLICK_DELAY               = 9113;
+    public const int GAME_STATE_STAGE_AD_BUTTON                 = 9114;
+    public const int GAME_STATE_STAGE_RESET_DELAY               = 9115;
+    public const int GAME_STATE_STAGE_END_WAIT                  = 9116;
+    public const int GAME_STATE_STAGE_FAILURE                   = 9117;
+    public const int GAME_STATE_CHARACTER_GACHA_READY           = 9118;
+    public const int GAME_STATE_CHARACTER_GACHA_RESULT_BTN      = 9119;
+    public const int GAME_STATE_CHARACTER_GACHA_DURINGBTN       = 9120;
+    public const int GAME_STATE_CHARACTER_GACHA_USER_RETURN     = 9121;
+    public const int GAME_STATE_CHARACTER_GACHA_RESULT_CONFIRM  = 9122;
+    public const int GAME_STATE_ANGEL_GACHA_READY               = 9123;
+    public const int GAME_STATE_STORE_BTN_READY                 = 9124;
+    public const int GAME_STATE_STORE_BTN_CONFIRM               = 9125;
+    public const int GAME_STATE_STORE_BTN_RESULT                = 9126;
+    public const int GAME_STATE_MISSION_UPDATE                  = 9127;
 
     public const int MONSTER_STATE_BLANK                        = 10101;
     public const int MONSTER_STATE_IDLE                         = 10102;
@@ -137,6 +171,7 @@ public class _ConstData : MonoBehaviour
     public const int B_MANAGER_STATE_WAIT_MOVE_END              = 20133;
     public const int B_MANAGER_STATE_ADD_BLANK                  = 20169;
     public const int B_MANAGER_STATE_REMOVE_LINE                = 20170;
+    public const int MANAGER_STATE_ADD_END                      = 20171;
 
     public const int TYPE_WALL                                  = 50099;
     public const int TYPE_BLANK                                 = 50100;
@@ -211,6 +246,13 @@ public class _ConstData : MonoBehaviour
     public const int MONSTER_TYPE_HALF_ZOMBIE                   = 51322;
     public const int MONSTER_TYPE_GAS_ZOMBIE                    = 51323;
     public const int MONSTER_TYPE_BLOOD_ZOMBIE                  = 51324;
+    public const int MONSTER_TYPE_BASIC_ZOMBIE_01               = 51325;
+    public const int MONSTER_TYPE_BASIC_ZOMBIE_02               = 51326;
+    public const int MONSTER_TYPE_BASIC_ZOMBIE_03               = 51327;
+    public const int MONSTER_TYPE_BASIC_ZOMBIE_04               = 51328;
+    public const int MONSTER_TYPE_BASIC_ZOMBIE_05               = 51329;
+    public const int MONSTER_TYPE_MID_BOSS_SLIME                = 51330;
+    public const int MONSTER_TYPE_FINAL_BOSS_SLIME              = 51331;
 
     public const int PARTICLE_HIT_RAINBOW_01                    = 52101;
     public const int PARTICLE_RED_WAVE_EXPLOSION                = 52102;
@@ -290,12 +332,16 @@ public class _ConstData : MonoBehaviour
     public const int ITEM_SHOTGUN_BULLET                        = 61115;
     public const int ITEM_BEAMSAVOR                             = 61116;
     public const int ITEM_AMMOBOX                               = 61117;
+    public const int ITEM_NARROW_SIGHT                          = 61118;
+    public const int ITEM_SWAT_BOMB                             = 61119;
 
     public const int ITEM_STATE_CREATE                          = 61210;
     public const int ITEM_STATE_ON_GROUND                       = 61211;
     public const int ITEM_STATE_TAKE                            = 61212;
     public const int ITEM_STATE_BLANK                           = 61213;
     public const int ITEM_STATE_MOVE_BULLET                     = 61214;
+    public const int ITEM_STATE_MOVE                            = 61215;
+    public const int ITEM_STATE_CHAINSAW                        = 61216;
 
     public const int FLOOR_NUM_0                                = 61310;
     public const int FLOOR_NUM_1                                = 61311;
@@ -316,6 +362,18 @@ public class _ConstData : MonoBehaviour
     public const int LOCK_STATE_UNLOCK                          = 70002;
 
     public const int MAP_FOREST                                 = 900001;
+    public const int NORMAL_MAP_000_STAGE_01                    = 900101;
+    public const int NORMAL_MAP_000_STAGE_02                    = 900102;
+    public const int NORMAL_MAP_000_STAGE_03                    = 900103;
+    public const int NORMAL_MAP_000_STAGE_04                    = 900104;
+    public const int NORMAL_MAP_000_STAGE_05                    = 900105;
+    public const int NORMAL_MAP_000_STAGE_06                    = 900106;
+
+    public const float SCALE05                                  = 0.5f;
+    public const float SCALE10                                  = 1.0f;
+
+    public const string TAG_NAME_PREVIEW_MINION                 = "PreviewMinion";
+    public const string TAG_NAME_FLOOR_RANK                     = "FloorRank";
     public struct g_Character_Struct
     {
         public int n_TypeNum;

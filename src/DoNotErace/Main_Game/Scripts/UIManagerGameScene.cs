@@ -3,7 +3,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 using SimpleJSON;
 
-public class UIManagerGameScene : _ConstData
+public partial class UIManagerGameScene : _ConstData
 {
 	public ScrollingTextArea console;
 

@@ -273,139 +273,139 @@ public class MinionArrayManager : _ConstData
     {
         switch (type)
         {
-            case MINION_TYPE_RED:
+            case MINION_TYPE_SECURITY:
                 n_CharacterArrayNum = 0;
                 break;
-            case MINION_TYPE_ROBOT:
+            case MINION_TYPE_YELLOW:
                 n_CharacterArrayNum = 1;
                 break;
-            case MINION_TYPE_ZOMBIE:
+            case MINION_TYPE_RED:
                 n_CharacterArrayNum = 2;
                 break;
-            case MINION_TYPE_SOLDIER:
+            case MINION_TYPE_BLUE:
                 n_CharacterArrayNum = 3;
                 break;
-            case MINION_TYPE_PIRACY:
+            case MINION_TYPE_GREEN:
                 n_CharacterArrayNum = 4;
                 break;
-            case MINION_TYPE_NINJA:
+            case MINION_TYPE_ANGEL:
                 n_CharacterArrayNum = 5;
                 break;
-            case MINION_TYPE_TIGER:
+            case MINION_TYPE_DEVIL:
                 n_CharacterArrayNum = 6;
                 break;
-            case MINION_TYPE_GHOST:
+            case MINION_TYPE_CHAINSAWER:
                 n_CharacterArrayNum = 7;
                 break;
-            case MINION_TYPE_GHOST_PINK:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
                 n_CharacterArrayNum = 8;
                 break;
-            case MINION_TYPE_GHOST_ORANGE:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
                 n_CharacterArrayNum = 9;
                 break;
-            case MINION_TYPE_GHOST_YELLOW:
+            case MINION_TYPE_MIGHTRANGER_PINK:
                 n_CharacterArrayNum = 10;
                 break;
-            case MINION_TYPE_GHOST_CYAN:
+            case MINION_TYPE_MIGHTRANGER_RED:
                 n_CharacterArrayNum = 11;
                 break;
-            case MINION_TYPE_CAT:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
                 n_CharacterArrayNum = 12;
                 break;
-            case MINION_TYPE_DOG:
+            case MINION_TYPE_PUTIN:
                 n_CharacterArrayNum = 13;
                 break;
-            case MINION_TYPE_GORILLA:
+            case MINION_TYPE_TRUMP:
                 n_CharacterArrayNum = 14;
                 break;
-            case MINION_TYPE_LION:
+            case MINION_TYPE_OBAMA:
                 n_CharacterArrayNum = 15;
                 break;
-            case MINION_TYPE_DINOSAUR:
+            case MINION_TYPE_SUPREME:
                 n_CharacterArrayNum = 16;
                 break;
-            case MINION_TYPE_MANTIS:
+            case MINION_TYPE_RUNNER:
                 n_CharacterArrayNum = 17;
                 break;
-            case MINION_TYPE_WORM:
+            case MINION_TYPE_SKELLY:
                 n_CharacterArrayNum = 18;
                 break;
-            case MINION_TYPE_PIG:
+            case MINION_TYPE_FOOTBALLPLAYER:
                 n_CharacterArrayNum = 19;
                 break;
-            case MINION_TYPE_T_REX:
+            case MINION_TYPE_LIBRE:
                 n_CharacterArrayNum = 20;
                 break;
-            case MINION_TYPE_HIDDEN_WHITE:
+            case MINION_TYPE_PEANUTMAN:
                 n_CharacterArrayNum = 21;
                 break;
             // 히어로.
-            case MINION_TYPE_ELEC_SCOUT: //엘레이저
+            case MINION_TYPE_NURSE: //엘레이저
                 n_CharacterArrayNum = 100;
                 break;
-            case MINION_TYPE_HOOLIGAN: //후리건
+            case MINION_TYPE_BASEBALL: //후리건
                 n_CharacterArrayNum = 101;
                 break;
-            case MINION_TYPE_RANK:
+            case MINION_TYPE_ROADMAN:
                 n_CharacterArrayNum = 102;
                 break;
-            case MINION_TYPE_BOMBER:
+            case MINION_TYPE_CHEF:
                 n_CharacterArrayNum = 103;
                 break;
-            case MINION_TYPE_CHALLENGER:
+            case MINION_TYPE_MAN_OF_SKIN:
                 n_CharacterArrayNum = 104;
                 break;
-            case MINION_TYPE_MARINE:
+            case MINION_TYPE_ASTRONAUT:
                 n_CharacterArrayNum = 105;
                 break;
-            case MINION_TYPE_ANT_MAN:
+            case MINION_TYPE_SUPERROBOT:
                 n_CharacterArrayNum = 106;
                 break;
-            case MINION_TYPE_ROY_KING:
+            case MINION_TYPE_SWAT:
                 n_CharacterArrayNum = 107;
                 break;
-            case MINION_TYPE_4F_TROOPER:
+            case MINION_TYPE_TIMBERMAN:
                 n_CharacterArrayNum = 108;
                 break;
-            case MINION_TYPE_LIGHT_DIVER:
+            case MINION_TYPE_COLONEL:
                 n_CharacterArrayNum = 109;
                 break;
-            case MINION_TYPE_MANOFSKIN:
+            case MINION_TYPE_POLICEMAN:
                 n_CharacterArrayNum = 110;
                 break;
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 n_CharacterArrayNum = 111;
                 break;
             //시즌캐릭터
-            case MINION_TYPE_COW:
+            case MINION_TYPE_CHICKENMAN:
                 n_CharacterArrayNum = 200;
                 break;
-            case MINION_TYPE_HORSE:
+            case MINION_TYPE_GOLDSKLLY:
                 n_CharacterArrayNum = 201;
                 break;
-            case MINION_TYPE_CROCODILE:
+            case MINION_TYPE_MRSUSHI:
                 n_CharacterArrayNum = 202;
                 break;
-            case MINION_TYPE_PUFFIN:
+            case MINION_TYPE_NACHOS:
                 n_CharacterArrayNum = 203;
                 break;
             //생존 캐릭터
-            case MINION_TYPE_MALE:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
                 n_CharacterArrayNum = 300;
                 break;
-            case MINION_TYPE_MALE02:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
                 n_CharacterArrayNum = 301;
                 break;
-            case MINION_TYPE_FEMALE:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
                 n_CharacterArrayNum = 302;
                 break;
-            case MINION_TYPE_FEMALE02:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
                 n_CharacterArrayNum = 303;
                 break;
-            case MINION_TYPE_FIREMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
                 n_CharacterArrayNum = 304;
                 break;
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 n_CharacterArrayNum = 305;
                 break;
         }
@@ -416,53 +416,53 @@ public class MinionArrayManager : _ConstData
     {
         switch (type)
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
             case MINION_TYPE_SWAT:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SAMURAI:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 minion.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                 break;
 
-            case MINION_TYPE_ANT_MAN:
+            case MINION_TYPE_SUPERROBOT:
                 minion.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
                 break;
         }
@@ -1151,7 +1151,7 @@ public class MinionArrayManager : _ConstData
     {
         switch (t_nGameState)
         {
-            case GAME_STATE_CHEARACTER_SELECT_START:
+            case GAME_STATE_CHEARACTER_SELECT_ING:
                 b_MoveLeft = false;
                 b_MoveRight = false;
                 //한칸 길이
@@ -1293,7 +1293,7 @@ public class MinionArrayManager : _ConstData
                         TutorialCheckSwipe();
                     }
                     break;
-                case GAME_STATE_GAME_PLAYING:
+                case GAME_STATE_PLAY:
                     if (b_isPlaying)
                     {
                         if (!b_TutorialJustFinish && GameManager.Instance.N_Selected_Floor == 1)
@@ -1341,7 +1341,7 @@ public class MinionArrayManager : _ConstData
                         b_IsDraging = false;
                     }
                     break;
-                case GAME_STATE_GAME_PLAYING:
+                case GAME_STATE_PLAY:
                     if (b_isPlaying && b_IsDraging && n_heldCount > 6)
                     {
                         //이동 관련 - 이동 방향 검출
@@ -1871,7 +1871,7 @@ public class MinionArrayManager : _ConstData
         {
             case GAME_STATE_CHEARACTER_SELECT_ING:
                 break;
-            case GAME_STATE_GAME_PLAYING:
+            case GAME_STATE_PLAY:
                 ManagerProcess();
                 break;
             default:
@@ -1883,7 +1883,7 @@ public class MinionArrayManager : _ConstData
     {
         switch (g_nManagerState)
         {
-            case MANAGER_STATE_IDLE: //움직이지 않는 상태 - 회피성 비헤이비어 또는 동적 장애물 처리를 할 때는 뺴도 될 조건
+            case B_MANAGER_STATE_IDLE: //움직이지 않는 상태 - 회피성 비헤이비어 또는 동적 장애물 처리를 할 때는 뺴도 될 조건
                 b_IsSwipeDone = false;
                 b_NowIsMoving = a_PlayerMinionObjArray[0].GetIsMinionMoving();
 
@@ -1893,7 +1893,7 @@ public class MinionArrayManager : _ConstData
                 }
 
                 break;
-            case MANAGER_STATE_WAIT_MOVE:
+            case B_MANAGER_STATE_WAIT_MOVE:
                 b_NowIsMoving = a_PlayerMinionObjArray[0].GetIsMinionMoving();
 
                 if (b_NowIsMoving == false)
@@ -1901,7 +1901,7 @@ public class MinionArrayManager : _ConstData
                     SetManagerState(B_MANAGER_STATE_WAIT_MOVE_END);
                 }
                 break;
-            case MANAGER_STATE_WAIT_MOVE_END:
+            case B_MANAGER_STATE_WAIT_MOVE_END:
                 //움직이는 중지 된 시간
                 b_IsSwipeDone = a_PlayerMinionObjArray[0].GetIsSwipeDone();
 
@@ -1932,7 +1932,7 @@ public class MinionArrayManager : _ConstData
                 }
 
                 break;
-            case MANAGER_STATE_ADD_BLANK:
+            case B_MANAGER_STATE_ADD_BLANK:
                 break;
             case MANAGER_STATE_ADD_END:
                 SetManagerState(B_MANAGER_STATE_ADD_BLANK);
@@ -2061,13 +2061,13 @@ public class MinionArrayManager : _ConstData
 
         switch (type)
         {
-            case MINION_TYPE_ROBOT:
+            case MINION_TYPE_YELLOW:
                 break;
-            case MINION_TYPE_PIRACY:
+            case MINION_TYPE_GREEN:
                 break;
-            case MINION_TYPE_ZOMBIE:
+            case MINION_TYPE_RED:
                 break;
-            case MINION_TYPE_SOLDIER:
+            case MINION_TYPE_BLUE:
                 break;
         }
     }
@@ -2218,59 +2218,59 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 a_PlayerMinionObjArray[0].SetVisibleSword(a_PlayerMinionObjArray[0].GetMinionType(), isVisble, 0);
                 b_HadWeapon = isVisble;
                 break;
-            case MINION_TYPE_4F_TROOPER:
+            case MINION_TYPE_TIMBERMAN:
                 if (isVisble)
                 {
                     a_PlayerMinionObjArray[0].SetVisibleSword(a_PlayerMinionObjArray[0].GetMinionType(), isVisble, 0);
                     b_HadWeapon = isVisble;
                 }
                 break;
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 if (isVisble && b_SamuraiBoost == false)
                 {
                     SamuraiDisappearKatana(isVisble, 2);
@@ -2334,58 +2334,58 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_SWAT:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SAMURAI:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 g_AudioManagerScript.Audio_Play_Effect(AUDIO_EFFECT_SLASH);
                 a_PlayerMinionObjArray[0].SlashAniStart();
                 break;
-            case MINION_TYPE_4F_TROOPER:
+            case MINION_TYPE_TIMBERMAN:
                 g_AudioManagerScript.Audio_Play_Effect(AUDIO_EFFECT_CHAINSAW);
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_CHAINSAW_FLAMES, new Vector3(a_PlayerMinionObjArray[0].transform.position.x,
                     a_PlayerMinionObjArray[0].transform.position.y + 1, a_PlayerMinionObjArray[0].transform.position.z),
                     1, false, null, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_ROY_KING:
+            case MINION_TYPE_SWAT:
                 g_AudioManagerScript.Audio_Play_Effect(AUDIO_EFFECT_SHOOT_GUN);
                 a_PlayerMinionObjArray[0].ShotgunAniStart();
                 break;
@@ -2643,49 +2643,49 @@ public class MinionArrayManager : _ConstData
     {
         switch (GameManager.Instance.N_PlayerCharacter)
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_SWAT:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SAMURAI:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 g_AudioManagerScript.Audio_Play_Effect(AUDIO_EFFECT_BOOST);
                 HeadMinionSpeedUp();
                 BoostWithSpecialSkill();
@@ -2693,7 +2693,7 @@ public class MinionArrayManager : _ConstData
                 HeadMinionMotionSpeed(3);
                 break;
 
-            case MINION_TYPE_ROY_KING:
+            case MINION_TYPE_SWAT:
                 if (g_UIManagerScript.SWATBoostGage())
                 {
                     WeaponEffectStart();
@@ -2716,52 +2716,52 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 break;
 
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 b_SamuraiBoost = true;
                 SamuraiDisappearKatana(true, 1);
                 break;
@@ -2772,52 +2772,52 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 break;
 
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 b_SamuraiBoost = false;
                 b_HadWeapon = false;
                 SamuraiDisappearKatana(false, 0);
@@ -2831,68 +2831,68 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_DUST_LOOP,
                 a_PlayerMinionObjArray[0].transform.position, GameManager.Instance.F_MinionBoostTime, true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_CHALLENGER:
+            case MINION_TYPE_MAN_OF_SKIN:
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_MANOFSKIN_BOOST, a_PlayerMinionObjArray[0].transform.position, GameManager.Instance.F_MinionBoostTime,
                     true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_ANT_MAN:
+            case MINION_TYPE_SUPERROBOT:
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_ROBOT_BOOST, a_PlayerMinionObjArray[0].transform.position, GameManager.Instance.F_MinionBoostTime,
                     true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 Vector3 temp = new Vector3(a_PlayerMinionObjArray[0].transform.position.x,
                     a_PlayerMinionObjArray[0].transform.position.y + 0.2f,
                     a_PlayerMinionObjArray[0].transform.position.z);
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_SAKURA, temp,
                   GameManager.Instance.F_MinionBoostTime, true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_FLAME_ROUND,
                 a_PlayerMinionObjArray[0].transform.position, GameManager.Instance.F_MinionBoostTime, true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
-            case MINION_TYPE_MARINE:
+            case MINION_TYPE_ASTRONAUT:
                 g_ParticleManagerScript.SetBoomParticle(PARTICLE_BLUE_FLAME_ROUND,
                 a_PlayerMinionObjArray[0].transform.position, GameManager.Instance.F_MinionBoostTime, true, a_PlayerMinionObjArray[0].gameObject, MOVE_DIRECTION_NULL);
                 break;
@@ -2922,49 +2922,49 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 if (b_HadWeapon)
                 {
                     a_PlayerMinionObjArray[0].SetMinionMotion(MinionState.RUN_WITH_WEAPON);
@@ -2978,7 +2978,7 @@ public class MinionArrayManager : _ConstData
                     a_PlayerMinionObjArray[0].SetMinionMotion(MinionState.RUN);
                 }
                 break;
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_SAMURAI:
                 if (b_HadWeapon && b_SamuraiBoost == false)
                 {
                     a_PlayerMinionObjArray[0].SetMinionMotion(MinionState.RUN_WITH_WEAPON);
@@ -3004,52 +3004,52 @@ public class MinionArrayManager : _ConstData
     {
         switch (a_PlayerMinionObjArray[0].GetMinionType())
         {
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
             case MINION_TYPE_RED:
-            case MINION_TYPE_ROBOT:
-            case MINION_TYPE_ZOMBIE:
-            case MINION_TYPE_SOLDIER:
-            case MINION_TYPE_PIRACY:
-            case MINION_TYPE_NINJA:
-            case MINION_TYPE_TIGER:
-            case MINION_TYPE_GHOST:
-            case MINION_TYPE_GHOST_PINK:
-            case MINION_TYPE_GHOST_ORANGE:
-            case MINION_TYPE_GHOST_YELLOW:
-            case MINION_TYPE_GHOST_CYAN:
-            case MINION_TYPE_CAT:
-            case MINION_TYPE_DOG:
-            case MINION_TYPE_GORILLA:
-            case MINION_TYPE_LION:
-            case MINION_TYPE_DINOSAUR:
-            case MINION_TYPE_MANTIS:
-            case MINION_TYPE_WORM:
-            case MINION_TYPE_PIG:
-            case MINION_TYPE_T_REX:
-            case MINION_TYPE_HIDDEN_WHITE:
-            case MINION_TYPE_COW:
-            case MINION_TYPE_HORSE:
-            case MINION_TYPE_CROCODILE:
-            case MINION_TYPE_PUFFIN:
-            case MINION_TYPE_ELEC_SCOUT:
-            case MINION_TYPE_HOOLIGAN:
-            case MINION_TYPE_RANK:
-            case MINION_TYPE_BOMBER:
-            case MINION_TYPE_ANT_MAN:
-            case MINION_TYPE_ROY_KING:
-            case MINION_TYPE_4F_TROOPER:
-            case MINION_TYPE_LIGHT_DIVER:
-            case MINION_TYPE_MANOFSKIN:
-            case MINION_TYPE_MALE:
-            case MINION_TYPE_MALE02:
-            case MINION_TYPE_FEMALE:
-            case MINION_TYPE_FEMALE02:
-            case MINION_TYPE_FIREMAN:
-            case MINION_TYPE_SCIENTIST:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_SWAT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+            case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+            case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
                 a_PlayerMinionObjArray[0].SetMinionMotion(MinionState.RUN);
                 break;
-            case MINION_TYPE_CHALLENGER:
-            case MINION_TYPE_MARINE:
-            case MINION_TYPE_SWAT:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SAMURAI:
                 a_PlayerMinionObjArray[0].SetMinionMotion(MinionState.BOOST);
                 break;
         }
