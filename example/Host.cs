@@ -144,7 +144,8 @@ public static class Host
 	{
 		Text text = t.GetComponent<Text>();
 		InputField field = t.GetComponent<InputField>();
-		string s = text != null ? text.text : field != null ? field.text : null;
+		Image bar = t.GetComponent<Image>();
+		string s = text != null ? text.text : field != null ? field.text : bar != null && bar.fillAmount < 1 ? (int)(bar.fillAmount * 100) + "%" : null;
 		return string.IsNullOrEmpty(s) ? t.name : t.name + "=\"" + s + "\"";
 	}
 }

@@ -1,4 +1,4 @@
-// The start: settings (the save folder, the resources beside the build), the scene, then commands from standard input.
+// The start: the save folder (--save DIR or EXITHERO_SAVE; else one under the temp folder), the scene, then commands from standard input.
 using System;
 using System.IO;
 using UnityEngine;
@@ -9,7 +9,8 @@ public static class Program
 	{
 		int i = Array.IndexOf(args, "--save");
 		string save = i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable("EXITHERO_SAVE");
-		Application.persistentDataPath = string.IsNullOrEmpty(save) ? Path.Combine(Path.GetTempPath(), "ExitHero") : Path.GetFullPath(save);
+		if (!string.IsNullOrEmpty(save))
+			Application.persistentDataPath = Path.GetFullPath(save);
 		Scene.Build();
 		Host.Run(Console.In, Console.Out);
 	}

@@ -59,17 +59,17 @@ public static class Scene
 		made.Add(cam.GetComponent<CameraController>());
 		named["obj_MainCamera"] = cam;
 		named["obj_UI_Camera"] = new GameObject("UI Camera", typeof(Camera));
-		var ui = (UIManagerGameScene)Obj("UI_Manager_Script", typeof(UIManagerGameScene)).GetComponent(typeof(UIManagerGameScene));
+		var ui = Obj("UI_Manager_Script", typeof(UIManagerGameScene)).GetComponent<UIManagerGameScene>();
 		// The UI: a screen-space canvas whose objects start at the screen centre, as laid out in the scene.
 		UIRoot = new GameObject("Canvas").transform;
 		UIRoot.position = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-		var mam = (MinionArrayManager)Obj("MinionArrayManager", typeof(MinionArrayManager)).GetComponent(typeof(MinionArrayManager));
+		var mam = Obj("MinionArrayManager", typeof(MinionArrayManager)).GetComponent<MinionArrayManager>();
 		mam.UICamera = named["obj_UI_Camera"].GetComponent<Camera>();
 		mam.array_Normal_Character = Minions(22);
 		mam.array_Season_Character = Minions(4);
 		mam.array_Special_Character = Minions(12);
 		mam.array_Surviver = Minions(6);
-		var am = (ArrayManager)Obj("ArrayManager", typeof(ArrayManager)).GetComponent(typeof(ArrayManager));
+		var am = Obj("ArrayManager", typeof(ArrayManager)).GetComponent<ArrayManager>();
 		am.array_MapTile = new GameObject[93];
 		foreach (int t in new[] { 1, 3, 51, 52, 53, 54, 55, 57, 58, 61, 63, 71, 72, 73, 81, 82, 83, 91, 92 })
 		{
@@ -84,14 +84,14 @@ public static class Scene
 		// The exit: a trigger on the door tile that counts the arrivals and plays the exit sound.
 		named["obj_MapTile_ExitDoor"] = new GameObject("ExitDoor", typeof(ExitDoorController), typeof(ExitDoorSoundEffect), typeof(BoxCollider));
 		named["obj_MapTile_ExitDoor"].GetComponent<BoxCollider>().isTrigger = true;
-		var mar = (MonsterArrayManager)Obj("MonsterArrayManager", typeof(MonsterArrayManager)).GetComponent(typeof(MonsterArrayManager));
+		var mar = Obj("MonsterArrayManager", typeof(MonsterArrayManager)).GetComponent<MonsterArrayManager>();
 		mar.array_Monster = Enumerable.Range(0, 5).Select(i => Zombie(i >= 2)).ToArray();
 		Obj("StageManager", typeof(StageManager)).GetComponent<StageManager>().array_Floor = floors;
-		var items = (ItemManager)Obj("ItemManager", typeof(ItemManager)).GetComponent(typeof(ItemManager));
+		var items = Obj("ItemManager", typeof(ItemManager)).GetComponent<ItemManager>();
 		items.arrayItems = Enumerable.Range(0, 8).Select(i => Prefab(new GameObject("Item" + i, typeof(ItemController), typeof(BoxCollider)), "Shadow")).ToArray();
 		items.arrayItems[5].tag = "ShotgunBullet";
 		items.arrayItems[5].AddComponent<Rigidbody>().isKinematic = true;
-		var particles = (ParticleManager)Obj("ParticleManager", typeof(ParticleManager)).GetComponent(typeof(ParticleManager));
+		var particles = Obj("ParticleManager", typeof(ParticleManager)).GetComponent<ParticleManager>();
 		particles.array_Particle = Enumerable.Range(0, 22).Select(i => Prefab(new GameObject("Particle" + i, typeof(ParticleController)))).ToArray();
 		Obj("AudioManager", typeof(AudioManager), typeof(AudioSource));
 		Obj("CapsuleManager", typeof(CapsuleManager));
@@ -112,11 +112,12 @@ public static class Scene
 			Wire(c, c == ui ? UIRoot : c.transform, named);
 		foreach (string n in new[] { "BGM_Game_Wait", "BGM_Game_Play" })
 			named[n].AddComponent<AudioSource>();
-		// Places apart: the map grid from the origin, the elevator and preview hero beside it, the carousel behind.
+		// The gacha result's Select button waits below the screen; places apart: the map grid from the origin, the elevator and preview hero beside it, the carousel behind.
 		foreach (string n in new[] { "obj_PreviewPlayerPos", "obj_ElevatorPlayerPos", "obj_FloorClearPlayerPos" })
 			named[n].transform.position = new Vector3(-20, 0, 0);
 		foreach (string n in new[] { "g_ArrayMinionPos", "obj_CharacterSelect", "obj_LeftChecker", "obj_RightChecker" })
 			named[n].transform.position = new Vector3(0, 0, -40);
+		named["obj_Btn_Select"].transform.position = new Vector3(Screen.width / 2, -100, 0);
 		Engine.EndLoad();
 	}
 

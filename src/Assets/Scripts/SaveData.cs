@@ -64,7 +64,7 @@ public class SaveData
     {
         if (SaveData_Character_UnLock.Contains(minionType))
         {
-            return true;
+            return false;
         }
 
         SaveData_Character_UnLock.Add(minionType);
