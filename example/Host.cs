@@ -14,7 +14,7 @@ public static class Host
 
 	public static void Run(TextReader input, TextWriter output)
 	{
-		Engine.Run(1f);
+		Engine.Run(1f);   // the first second: the title slides in
 		string line;
 		while (!Application.Host_Quit && (line = input.ReadLine()) != null && line.Trim() != "quit")
 		{
@@ -27,6 +27,8 @@ public static class Host
 	{
 		string[] w = command.Trim().Split(new[] { ' ' }, 2);
 		string arg = w.Length > 1 ? w[1].Trim() : "";
+		float number;
+		bool isNumber = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 		switch (w[0])
 		{
 			case "tap":
@@ -39,7 +41,9 @@ public static class Host
 				Touch(move, 10);
 				break;
 			case "drag":
-				Touch(new Vector3(float.Parse(arg, CultureInfo.InvariantCulture), 0), 50);
+				if (!isNumber)
+					goto default;
+				Touch(new Vector3(number, 0), 50);
 				break;
 			case "press":
 				Press(arg.Split(' '), output);
@@ -65,7 +69,9 @@ public static class Host
 				Application.internetReachability = w[0] == "online" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 				break;
 			case "wait":
-				Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+				if (!isNumber)
+					goto default;
+				Engine.Run(number);
 				break;
 			case "show":
 				Show(output);
@@ -105,9 +111,9 @@ public static class Host
 		{
 			m.Invoke(ui, p.Length < 2 ? null : new[] { Convert.ChangeType(p[1], m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) });
 		}
-		catch (TargetInvocationException e)
+		catch (Exception e)
 		{
-			output.WriteLine("[Exception] " + e.InnerException);
+			output.WriteLine("[Exception] " + (e.InnerException ?? e));
 		}
 	}
 

@@ -112,7 +112,8 @@ public static class Scene
 			Wire(c, c == ui ? UIRoot : c.transform, named);
 		foreach (string n in new[] { "BGM_Game_Wait", "BGM_Game_Play" })
 			named[n].AddComponent<AudioSource>();
-		// The gacha result's Select button waits below the screen; places apart: the map grid from the origin, the elevator and preview hero beside it, the carousel behind.
+		// Places apart: the map grid from the origin, the elevator and preview hero beside it, the carousel behind;
+		// the gacha result's Select button waits below the screen.
 		foreach (string n in new[] { "obj_PreviewPlayerPos", "obj_ElevatorPlayerPos", "obj_FloorClearPlayerPos" })
 			named[n].transform.position = new Vector3(-20, 0, 0);
 		foreach (string n in new[] { "g_ArrayMinionPos", "obj_CharacterSelect", "obj_LeftChecker", "obj_RightChecker" })
@@ -127,12 +128,12 @@ public static class Scene
 	{
 		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
+			if (f.GetValue(c) != null || f.IsInitOnly)
+				continue;
 			Type t = f.FieldType, e = t.IsArray ? t.GetElementType() : null;
 			int n;
 			Sizes.TryGetValue(f.Name, out n);
 			object v;
-			if (f.GetValue(c) != null || f.IsInitOnly)
-				continue;
 			if (t == typeof(string))
 				v = "";
 			else if (t == typeof(GameObject))
