@@ -133,6 +133,13 @@ public static class Host
 			o.WriteLine("floor info: " + new[] { "locked, " + sm.t_Need_Key_Count.text + " keys to unlock", "current", "cleared", "no more floors" }[info]);
 		float x = sm.MainCamera.WorldToScreenPoint(sm.obj_SelectCharacterPanel.transform.position).x;
 		o.WriteLine("hero preview: " + (sm.obj_SelectCharacterPanel.activeInHierarchy && x >= 0 && x <= Screen.width ? "shown" : "hidden"));
+		// In a stage: the hero's cell (row from the bottom, column), its state, the trail, the weapon, victims left, kills.
+		MinionArrayManager mam = GameObject.Find("MinionArrayManager").GetComponent<MinionArrayManager>();
+		MinionController head = state >= 9017 && state <= 9024 && mam.arraySnakeMinions != null ? mam.arraySnakeMinions[0] : null;
+		if (head != null)
+			o.WriteLine("hero: cell " + head.GetCurYPos() + "," + head.GetCurXPos() + " " + head.GetMinionState() + ", trail " + (mam.GetSnakeTailCount() - 1) +
+				(mam.GetIsHadWeapon() ? ", weapon" : "") + ", victims left " + typeof(UIManagerGameScene).GetField("n_VictimCount", BindingFlags.NonPublic | BindingFlags.Instance)
+				.GetValue(GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>()) + ", zombies killed " + gm.SaveData.SaveData_Kill_Zombie_Count);
 		foreach (Transform panel in Scene.UIRoot)
 			if (panel.childCount > 0 && Shown(panel))
 				o.WriteLine(panel.name + ": " + string.Join(" ", panel.gameObject.GetComponentsInChildren<Transform>().Skip(1).Where(Shown).Select(Label)));
@@ -143,7 +150,8 @@ public static class Host
 	static bool Shown(Transform t)
 	{
 		Vector3 p = t.position;
-		return t.gameObject.activeInHierarchy && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+		Text text = t.GetComponent<Text>();
+		return t.gameObject.activeInHierarchy && (text == null || text.enabled) && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	static string Label(Transform t)

@@ -20,13 +20,13 @@ public static class Scene
 
 	// UI objects that sit inside a panel ("panel:child child|..."); the others sit under the UI root.
 	static readonly Dictionary<string, string> ParentOf = (
-		"obj_Intro_UI:obj_MainTitleImg obj_TabToStart|obj_InputField_UI:obj_iField_Nickname obj_iField_CouponNum|obj_Ready:t_Floor t_Ready|" +
+		"obj_Intro_UI:obj_MainTitleImg obj_TabToStart|obj_Tutorial_UI:obj_Tutor_Hand_Up_Right_01 obj_Tutor_Hand_Up_Right_02 obj_Tutor_Hand_Down_Left_01 obj_Tutor_Boost_X1 obj_Tutor_Boost_X2|obj_Tutorial_Boost:obj_Tutor_Circle_Boost|obj_InputField_UI:obj_iField_Nickname obj_iField_CouponNum|obj_Ready:t_Floor t_Ready|" +
 		"obj_Intro_Key_Set:t_PlayerKey|obj_GamePlay_UI:t_Time t_playerSpeed obj_TimeBar Img_TimeBar Img_CoolBoost obj_StageCounter obj_Btn_Pause obj_Btn_Rec|" +
 		"obj_Game_Popup_UI:t_Popup obj_Btn_Preminum_Purchase obj_Btn_RemoveCharacter_Prucahse|obj_Game_Pause_UI:obj_Btn_Setting_BGM obj_Btn_Setting_Effect|" +
 		"obj_Stage_Fail:obj_Btn_StageFail_Home obj_Btn_StageFail_AD obj_Btn_StageFail_Next obj_Btn_StageFail_Replay|obj_CrossPromotion_UI:obj_Btn_Cross_Close|obj_Gacha_Popup_UI:t_Gacha_Popup t_Price_Preminum_Character|obj_Alert_UI:t_AlertMessage obj_Alert_Text obj_Alert_Btn obj_Alert_Prograss|" +
 		"obj_Purchase_Key_UI:obj_Btn_AllCharacter obj_Btn_VIP t_Price_Key_50 t_Price_Key_100 t_Price_Key_300 t_Price_Unlock_All_Characters t_Price_Ad_Remove|obj_Credits_UI:t_Special_Thanks|" +
-		"obj_Setting_UI:t_MyNickName t_Noti_01 t_Noti_02 t_Noti_03 obj_Btn_Coupon obj_Btn_Coupon_Follow obj_Btn_Event obj_Btn_Noti_01 obj_Btn_Noti_02 obj_Btn_Noti_03|" +
-		"obj_Floor_Clear_Rank:t_RewardKey t_Next_Need_Key_Count obj_Btn_Rank_Again obj_Btn_Rank_Gacha obj_Btn_Rank_Next obj_Btn_Rank_Home|obj_Rank_Panle:t_Cur_Floor t_MyBestRecord_Time t_MyCurRecord_Time t_WorldTop1_ID t_WorldTop1_Record " +
+		"obj_Setting_UI:t_Noti_01 t_Noti_02 t_Noti_03 obj_Btn_Coupon obj_Btn_Coupon_Follow obj_Btn_Event obj_Btn_Noti_01 obj_Btn_Noti_02 obj_Btn_Noti_03|" +
+		"obj_Game_KeyPopup_UI:t_RewardKey|obj_Floor_Clear_Rank:t_Next_Need_Key_Count|obj_ClearBtn:obj_Btn_Rank_Again obj_Btn_Rank_Gacha obj_Btn_Rank_Next obj_Btn_Rank_Home|obj_Rank_Panle:t_MyNickName t_Cur_Floor t_MyBestRecord_Time t_MyCurRecord_Time t_WorldTop1_ID t_WorldTop1_Record " +
 		"t_WorldTop2_ID t_WorldTop2_Record t_WorldTop3_ID t_WorldTop3_Record t_WorldTop4_ID t_WorldTop4_Record t_WorldTop5_ID t_WorldTop5_Record")
 		.Split('|').SelectMany(p => p.Split(':')[1].Split(' ').Select(c => new KeyValuePair<string, string>(c, p.Split(':')[0]))).ToDictionary(p => p.Key, p => p.Value);
 
