@@ -58,7 +58,8 @@ public static class Host
 			case "key":
 				if (arg != "escape")
 					goto default;
-				Input.Host_PressKey(KeyCode.Escape);
+				if (!UniWebView.Host_Close())   // a shown web page takes the back key and closes
+					Input.Host_PressKey(KeyCode.Escape);
 				break;
 			case "pause":
 			case "resume":

@@ -21,10 +21,10 @@ public static class Scene
 	// UI objects that sit inside a panel ("panel:child child|..."); the others sit under the UI root.
 	static readonly Dictionary<string, string> ParentOf = (
 		"obj_Intro_UI:obj_MainTitleImg obj_TabToStart|obj_Tutorial_UI:obj_Tutor_Hand_Up_Right_01 obj_Tutor_Hand_Up_Right_02 obj_Tutor_Hand_Down_Left_01 obj_Tutor_Boost_X1 obj_Tutor_Boost_X2|obj_Tutorial_Boost:obj_Tutor_Circle_Boost|obj_InputField_UI:obj_iField_Nickname obj_iField_CouponNum|obj_Ready:t_Floor t_Ready|" +
-		"obj_Intro_Key_Set:t_PlayerKey|obj_GamePlay_UI:t_Time t_playerSpeed obj_TimeBar Img_TimeBar Img_CoolBoost obj_StageCounter obj_Btn_Pause obj_Btn_Rec|" +
-		"obj_Game_Popup_UI:t_Popup obj_Btn_Preminum_Purchase obj_Btn_RemoveCharacter_Prucahse|obj_Game_Pause_UI:obj_Btn_Setting_BGM obj_Btn_Setting_Effect|" +
-		"obj_Stage_Fail:obj_Btn_StageFail_Home obj_Btn_StageFail_AD obj_Btn_StageFail_Next obj_Btn_StageFail_Replay|obj_CrossPromotion_UI:obj_Btn_Cross_Close|obj_Gacha_Popup_UI:t_Gacha_Popup t_Price_Preminum_Character|obj_Alert_UI:t_AlertMessage obj_Alert_Text obj_Alert_Btn obj_Alert_Prograss|" +
-		"obj_Purchase_Key_UI:obj_Btn_AllCharacter obj_Btn_VIP t_Price_Key_50 t_Price_Key_100 t_Price_Key_300 t_Price_Unlock_All_Characters t_Price_Ad_Remove|obj_Credits_UI:t_Special_Thanks|" +
+		"obj_Intro_Key_Set:t_PlayerKey|obj_Intro_Btns_UI:obj_Btn_Play obj_Btn_LeaderBoard obj_Btn_Achievement obj_Btn_Gacha_Main obj_Btn_Setting|obj_GamePlay_UI:t_Time t_playerSpeed obj_TimeBar Img_TimeBar Img_CoolBoost obj_StageCounter obj_Btn_Pause obj_Btn_Rec|" +
+		"obj_Game_Popup_UI:t_Popup|obj_Game_Pause_UI:obj_Btn_Setting_BGM obj_Btn_Setting_Effect|" +
+		"obj_Stage_Fail:obj_Btn_StageFail_Home obj_Btn_StageFail_AD obj_Btn_StageFail_Next obj_Btn_StageFail_Replay|obj_CrossPromotion_UI:obj_Btn_Cross_Close|obj_Gacha_Popup_UI:t_Gacha_Popup obj_Btn_Preminum_Purchase obj_Btn_RemoveCharacter_Prucahse|obj_Btn_Preminum_Purchase:t_Price_Preminum_Character|obj_Btn_RemoveCharacter_Prucahse:t_Price_Ad_Remove|obj_Alert_UI:t_AlertMessage obj_Alert_Text obj_Alert_Btn obj_Alert_Prograss|" +
+		"obj_Purchase_Key_UI:obj_Btn_AllCharacter obj_Btn_VIP t_Price_Key_50 t_Price_Key_100 t_Price_Key_300 t_Price_Unlock_All_Characters|obj_Credits_UI:t_Special_Thanks|" +
 		"obj_Setting_UI:t_Noti_01 t_Noti_02 t_Noti_03 obj_Btn_Coupon obj_Btn_Coupon_Follow obj_Btn_Event obj_Btn_Noti_01 obj_Btn_Noti_02 obj_Btn_Noti_03|" +
 		"obj_Game_KeyPopup_UI:t_RewardKey|obj_Floor_Clear_Rank:t_Next_Need_Key_Count|obj_ClearBtn:obj_Btn_Rank_Again obj_Btn_Rank_Gacha obj_Btn_Rank_Next obj_Btn_Rank_Home|obj_Rank_Panle:t_MyNickName t_Cur_Floor t_MyBestRecord_Time t_MyCurRecord_Time t_WorldTop1_ID t_WorldTop1_Record " +
 		"t_WorldTop2_ID t_WorldTop2_Record t_WorldTop3_ID t_WorldTop3_Record t_WorldTop4_ID t_WorldTop4_Record t_WorldTop5_ID t_WorldTop5_Record")
@@ -85,7 +85,8 @@ public static class Scene
 		named["obj_MapTile_ExitDoor"] = new GameObject("ExitDoor", typeof(ExitDoorController), typeof(ExitDoorSoundEffect), typeof(BoxCollider));
 		named["obj_MapTile_ExitDoor"].GetComponent<BoxCollider>().isTrigger = true;
 		var mar = Obj("MonsterArrayManager", typeof(MonsterArrayManager)).GetComponent<MonsterArrayManager>();
-		mar.array_Monster = Enumerable.Range(0, 5).Select(i => Zombie(i >= 2)).ToArray();
+		// Zombies 0-4: stand, stand, gas, half, blood (MonsterArrayManager.CreateZombie).
+		mar.array_Monster = Enumerable.Range(0, 5).Select(i => Zombie(i >= 2, i == 2 ? "CreateBlownGas" : i == 4 ? "CreateBloodAcid" : null, i == 2 ? 0 : i - 2, i == 2 ? 3 : 1)).ToArray();
 		Obj("StageManager", typeof(StageManager)).GetComponent<StageManager>().array_Floor = floors;
 		var items = Obj("ItemManager", typeof(ItemManager)).GetComponent<ItemManager>();
 		items.arrayItems = Enumerable.Range(0, 8).Select(i => Prefab(new GameObject("Item" + i, typeof(ItemController), typeof(BoxCollider)), "Shadow")).ToArray();
@@ -112,6 +113,9 @@ public static class Scene
 			Wire(c, c == ui ? UIRoot : c.transform, named);
 		foreach (string n in new[] { "BGM_Game_Wait", "BGM_Game_Play" })
 			named[n].AddComponent<AudioSource>();
+		// The looped sounds (turn, survivor, countdown, dying) play while their object is on: off until the game turns one on.
+		for (int i = 0; i < 4; i++)
+			named["SFX_Audio" + i].SetActive(false);
 		// Places apart: the map grid from the origin, the elevator and preview hero beside it, the carousel behind;
 		// the gacha result's Select button waits below the screen.
 		foreach (string n in new[] { "obj_PreviewPlayerPos", "obj_ElevatorPlayerPos", "obj_FloorClearPlayerPos" })
@@ -225,8 +229,10 @@ public static class Scene
 	}
 
 	// Zombie: MonsterManager; a body with ZombieController and collider, alive and dead models; gas, half and blood
-	// zombies also carry an attack-area trigger.
-	static GameObject Zombie(bool attackArea)
+	// zombies also carry an attack-area trigger: cells across, that many cells ahead (the model faces local -z, as the
+	// blood acid's offsets say): the gas cloud around the gas zombie, the cell the half zombie grabs, the blood acid's
+	// spot. The alive model's clip sends the gas or acid event every 3 s.
+	static GameObject Zombie(bool attackArea, string clipEvent = null, int ahead = 0, int across = 1)
 	{
 		var go = new GameObject("Zombie", typeof(MonsterManager));
 		GameObject body = Child("Body", go.transform, typeof(ZombieController), typeof(CapsuleCollider));
@@ -237,8 +243,12 @@ public static class Scene
 		{
 			GameObject area = Child("AttackArea", go.transform, typeof(ZombieAttackAreaController), typeof(BoxCollider));
 			area.GetComponent<BoxCollider>().isTrigger = true;
+			area.GetComponent<BoxCollider>().size = Vector3.one * across;
+			area.transform.localPosition = new Vector3(0, 0, -ahead);
 			area.GetComponent<ZombieAttackAreaController>().bodyTPose = body;
 			zc.obj_Monster[0].GetComponent<MonsterAniController>().obj_AttackArea = area;
+			Animator clip = zc.obj_Monster[0].GetComponent<Animator>();
+			(clip.Host_ClipLength, clip.Host_EventTime, clip.Host_EventMethod) = (3f, 1.5f, clipEvent);
 		}
 		return Prefab(go);
 	}

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Animator: keeps parameter values, the played state and speed; nothing animates.
+// Stand-in for Unity's Animator: keeps parameter values, the played state and speed, and sends a looping clip's
+// animation event; nothing moves.
 using System;
 using System.Collections.Generic;
 
@@ -19,5 +20,26 @@ namespace UnityEngine
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetTrigger(string name) { parameters[name] = true; }
 		public void Play(string stateName) { Host_State = stateName; }
+
+		// Host side, an AnimationEvent of the clip it loops: Host_EventTime into each Host_ClipLength seconds it calls
+		// Host_EventMethod on the scripts of its object; Host_EventAt is the Time.time of the last call.
+		public float Host_ClipLength, Host_EventTime, Host_EventAt = -1f;
+		public string Host_EventMethod;
+		[NonSerialized] float clipTime;
+
+		internal void Tick(float dt)
+		{
+			float before = clipTime;
+			clipTime += dt;
+			if (before < Host_EventTime && clipTime >= Host_EventTime)
+			{
+				Host_EventAt = Time.time;
+				foreach (Component c in go.components.ToArray())
+					if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
+						Engine.Send(mb, Host_EventMethod);
+			}
+			if (clipTime >= Host_ClipLength)
+				clipTime -= Host_ClipLength;
+		}
 	}
 }

@@ -67,6 +67,11 @@ namespace UnityEngine
 			SendToAll("Update");
 			RunCoroutines();
 			RunInvokes();
+			foreach (GameObject g in objects.ToArray())
+				if (!g.destroyed && !g.isPrefab && g.activeInHierarchy)
+					foreach (Component c in g.components.ToArray())
+						if (c is Animator a && a.enabled && a.Host_EventMethod != null)
+							a.Tick(Time.deltaTime);
 			DG.Tweening.TweenRunner.Tick(Time.deltaTime);
 			SendToAll("LateUpdate");
 			Physics.UpdateTriggers();

@@ -486,7 +486,7 @@ public partial class UIManagerGameScene : _ConstData
                     Mathf.Floor((toConvert * 1000) % 1000));
             case "#00.000":
                 return string.Format("{0:#00}:{1:000}",
-                    Mathf.Floor(toConvert) % 60,
+                    Mathf.Floor(toConvert),
                     Mathf.Floor((toConvert * 1000) % 1000));
             case "#0:00":
                 return string.Format("{0:#0}:{1:00}",

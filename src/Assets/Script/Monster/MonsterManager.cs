@@ -113,6 +113,7 @@ public class MonsterManager : _ConstData {
             case MONSTER_TYPE_BLOOD_ZOMBIE:
                 this.g_ZombieAttackControllerScript = this.gameObject.transform.GetComponentInChildren<ZombieAttackAreaController>();
                 this.g_ZombieAttackControllerScript.SetZombieType(monsterType);
+                this.g_ZombieAttackControllerScript.SetZombieDirection(n_ZombieDirection);
                 break;
             case MONSTER_TYPE_HALF_ZOMBIE:
                 this.g_ZombieAttackControllerScript = this.gameObject.transform.GetComponentInChildren<ZombieAttackAreaController>();

@@ -8,6 +8,7 @@ public class PlayerFSM : FSMBase
 
     protected override void Awake()
     {
+        base.Awake();
     }
 
     private void Start()
