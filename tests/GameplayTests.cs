@@ -1,5 +1,6 @@
 // Gameplay jobs from the start (example/): the floor-1 tutorial, steering by swipes, rescue, weapons and zombies, boost.
-// The stage of a floor is drawn at random; the floors' maps share one route, and stops are checked against the grid.
+// Play seeds the draw of the floor's stage order (0 unless a test needs a given map); each floor's maps share one route,
+// and the hero's stops are checked against the loaded grid.
 using System;
 using System.IO;
 using System.Linq;
@@ -216,7 +217,8 @@ public class GameplayTests
 
 	// J10: a second swipe the same way boosts once per stage while the gauge drains. On floor 4 (an axe, then a zombie, up
 	// the first column) the SWAT hero instead spends 2 of 10 shots on a bullet that kills the zombie before the hero
-	// touches it, and the Samurai's boost slays the zombie it runs into without a weapon.
+	// touches it (a shot kill is not counted). On floor 3's first stage (an axe up the first column, a zombie to the right
+	// of its end) the Samurai's boost ignores the axe and slays the zombie it runs into without a weapon.
 	[Fact]
 	public void ASecondSwipeTheSameWay_BoostsOncePerStage_TheSwatShoots_TheSamuraiSlays()
 	{
@@ -239,15 +241,19 @@ public class GameplayTests
 		Assert.Equal(speed, Game.F_MinionMoveSpeed);
 		Do("wait 1");
 		Assert.True(Cell.Item1 > 3 && Minions.GetIsHadWeapon());
+		Assert.Equal(0, Game.SaveData.SaveData_Kill_Zombie_Count);
 		Assert.Equal(_ConstData.GAME_STATE_PLAY, State);
 
-		Play(4, _ConstData.MINION_TYPE_SAMURAI);
-		Do("swipe up", "swipe up");
+		Play(3, _ConstData.MINION_TYPE_SAMURAI);
+		Assert.Equal(31, Grid[5, 2]);
+		Do("swipe up", "swipe up", "wait 0.5");
 		Assert.True(Minions.GetSamuraiBoost());
-		Do("wait 1");
+		Assert.False(Minions.GetIsHadWeapon());
+		Swipe("right");
 		Assert.Equal(1, Game.SaveData.SaveData_Kill_Zombie_Count);
 		Assert.Equal(_ConstData.GAME_STATE_PLAY, State);
 	}
+
 	// J11 (floor 2, along the maps' route): the gas zombie's puff makes a hero entering its cloud within 0.7 s dizzy (speed 1
 	// for 3 s), later it does nothing; the half zombie's grab cell in front of it kills the hero.
 	[Fact]
