@@ -9,12 +9,10 @@ using System.Text.Json;
 using Services;
 using UnityEngine;
 using Xunit;
+using static Drive;
 
 public class GameFlowTests
 {
-	static UIManagerGameScene UI { get { return GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>(); } }
-	static GameManager Game { get { return GameManager.Instance; } }
-	static int State { get { return GameObject.Find("GameStateManager").GetComponent<GameStateManager>().GetGameState(); } }
 	static GameObject Hero { get { return GameObject.FindWithTag("HeadMinion"); } }
 	static readonly string[] Route = { "up", "right", "down", "left", "down", "right" };
 
@@ -40,25 +38,6 @@ public class GameFlowTests
 	static SaveData Saved(string dir)
 	{
 		return JsonSerializer.Deserialize<SaveData>(File.ReadAllText(Path.Combine(dir, "SaveData.json")), new JsonSerializerOptions { IncludeFields = true });
-	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (string c in commands)
-			Host.Do(c, TextWriter.Null);
-	}
-
-	static bool WaitFor(Func<bool> condition, float seconds = 20f)
-	{
-		for (float t = 0; t < seconds && !condition(); t += 0.1f)
-			Do("wait 0.1");
-		return condition();
-	}
-
-	static bool OnScreen(GameObject go)
-	{
-		Vector3 p = go.transform.position;
-		return go.activeInHierarchy && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	// Play button; through the elevator and READY/GO (closing the premium offer if it comes) into play.

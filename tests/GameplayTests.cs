@@ -7,29 +7,14 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static Drive;
 
 public class GameplayTests
 {
-	static UIManagerGameScene UI { get { return GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>(); } }
 	static MinionArrayManager Minions { get { return GameObject.Find("MinionArrayManager").GetComponent<MinionArrayManager>(); } }
 	static int[,] Grid { get { return GameObject.Find("ArrayManager").GetComponent<ArrayManager>().g_ObjectTileArray; } }
-	static GameManager Game { get { return GameManager.Instance; } }
-	static int State { get { return GameObject.Find("GameStateManager").GetComponent<GameStateManager>().GetGameState(); } }
 	static MinionController Hero { get { return Minions.arraySnakeMinions[0]; } }
 	static (int, int) Cell { get { return (Hero.GetCurYPos(), Hero.GetCurXPos()); } }
-
-	static void Do(params string[] commands)
-	{
-		foreach (string c in commands)
-			Host.Do(c, TextWriter.Null);
-	}
-
-	static bool WaitFor(Func<bool> condition, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds && !condition(); t += 0.1f)
-			Do("wait 0.1");
-		return condition();
-	}
 
 	// A player on that floor (unlocked) with that hero presses Play; returns when the stage is in play.
 	static void Play(int floor, int hero = _ConstData.MINION_TYPE_SECURITY, int seed = 0)

@@ -7,12 +7,10 @@ using Services;
 using TapjoyUnity;
 using UnityEngine;
 using Xunit;
+using static Drive;
 
 public class MenuJobsTests
 {
-	static UIManagerGameScene UI { get { return GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>(); } }
-	static GameManager Game { get { return GameManager.Instance; } }
-	static int State { get { return GameObject.Find("GameStateManager").GetComponent<GameStateManager>().GetGameState(); } }
 
 	// Starts the program on that save folder (a fresh one if none) and taps the title away.
 	static string Launch(string save = null)
@@ -33,25 +31,6 @@ public class MenuJobsTests
 		setup(Game.SaveData);
 		Game.Save();
 		return Launch(save);
-	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (string c in commands)
-			Host.Do(c, TextWriter.Null);
-	}
-
-	static bool OnScreen(GameObject go)
-	{
-		Vector3 p = go.transform.position;
-		return go.activeInHierarchy && p.y >= 0 && p.y <= Screen.height;
-	}
-
-	static bool WaitFor(Func<bool> condition, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds && !condition(); t += 0.1f)
-			Do("wait 0.1");
-		return condition();
 	}
 
 	static void AssertNetworkAlert()

@@ -7,12 +7,10 @@ using System.Reflection;
 using Services;
 using UnityEngine;
 using Xunit;
+using static Drive;
 
 public class ShopJobsTests
 {
-	static UIManagerGameScene UI { get { return GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>(); } }
-	static GameManager Game { get { return GameManager.Instance; } }
-	static int State { get { return GameObject.Find("GameStateManager").GetComponent<GameStateManager>().GetGameState(); } }
 
 	// Starts the program on that save folder and taps the title away (before: what the test sets first, e.g. the
 	// server's settings). Without a folder: a first start that enters a nickname, saves that unlocked floor, and starts
@@ -38,19 +36,6 @@ public class ShopJobsTests
 		ServiceLog.Clear();
 		Do("tap", "wait 1");
 		return save;
-	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (string c in commands)
-			Host.Do(c, TextWriter.Null);
-	}
-
-	static bool WaitFor(Func<bool> condition, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds && !condition(); t += 0.1f)
-			Do("wait 0.1");
-		return condition();
 	}
 
 	static bool Asked(string what)

@@ -5,13 +5,11 @@ using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 using Xunit;
+using static Drive;
 
 public class StartJobsTests
 {
-	static UIManagerGameScene UI { get { return GameObject.Find("UI_Manager_Script").GetComponent<UIManagerGameScene>(); } }
 	static StageManager Stages { get { return GameObject.Find("StageManager").GetComponent<StageManager>(); } }
-	static GameManager Game { get { return GameManager.Instance; } }
-	static int State { get { return GameObject.Find("GameStateManager").GetComponent<GameStateManager>().GetGameState(); } }
 
 	// Starts the program on that save folder (a fresh one if none) and lets the title come in.
 	static string Launch(string save = null)
@@ -21,26 +19,6 @@ public class StartJobsTests
 		Scene.Build();
 		Do("wait 1");
 		return Application.persistentDataPath;
-	}
-
-	static void Do(params string[] commands)
-	{
-		foreach (string c in commands)
-			Host.Do(c, TextWriter.Null);
-	}
-
-	static bool OnScreen(GameObject go)
-	{
-		Vector3 p = go.transform.position;
-		return go.activeInHierarchy && p.y >= 0 && p.y <= Screen.height;
-	}
-
-	// Waits in steps of 0.1 s until the condition holds, at most that long.
-	static bool WaitFor(Func<bool> condition, float seconds = 15f)
-	{
-		for (float t = 0; t < seconds && !condition(); t += 0.1f)
-			Do("wait 0.1");
-		return condition();
 	}
 
 	// A launch on save data with these progress values, at the stage select.
