@@ -1,7 +1,7 @@
 // The jobs of a floor from the start (example/): the clock, dying and the fail menu, the exit, the floor clear and its
 // menu, pause, and the app going to the background. A returning player's save plays floor 2 on (the floor-1 tutorial
 // is kept in memory only, so it runs on floor 1 at every launch); the route up, right, down, left, down, right clears
-// each of floor 2's three stage maps.
+// each of floor 2's three stage maps; floors 4 and 5 have their own.
 using System;
 using System.IO;
 using System.Linq;
@@ -69,18 +69,18 @@ public class GameFlowTests
 	}
 
 	// Runs the route through the stage; waits for the next stage in play or the floor-clear menu.
-	static void ClearStage()
+	static void ClearStage(string[] route = null)
 	{
 		int stage = Game.N_Floor_Stage_Count;
-		Go(Route);
-		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count > stage && UI.obj_GamePlay_UI.activeSelf || OnScreen(UI.obj_Btn_Rank_Home)));
+		Go(route ?? Route);
+		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count > stage && State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf || OnScreen(UI.obj_Btn_Rank_Home)));
 	}
 
-	static void ClearFloor(float idleFirst = 0)
+	static void ClearFloor(float idleFirst = 0, string[] route = null)
 	{
 		Do("wait " + idleFirst);
 		for (int i = 0; i < 3; i++)
-			ClearStage();
+			ClearStage(route);
 		Assert.Equal(_ConstData.GAME_STATE_STAGE_CLEAR, State);
 	}
 
@@ -285,6 +285,39 @@ public class GameFlowTests
 		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf, 30));
 		Assert.Equal(3, Game.N_Selected_Floor);
 		Assert.Equal((1, 3), (Saved(dir).SaveData_Key_Count, Saved(dir).SaveData_Unlocked_Floor));
+	}
+
+	// Floors 4 and 5: each half zombie grabs a cell off the route; the top floor's clear has no Next, and above it the
+	// floor select shows no more floors.
+	[Fact]
+	public void TopFloors_FourThenFiveClearStageByStage_AfterTheTopNoNextButton_NoMoreFloorsAbove()
+	{
+		string dir = Launch(Player(1, 4));
+		Play();
+		ClearFloor(0, new[] { "up", "right", "down", "right", "up", "right", "down" });
+		Assert.Equal((4, 4), (Saved(dir).SaveData_Clear_Floor, Saved(dir).SaveData_Key_Count));
+		Assert.True(WaitFor(() => OnScreen(UI.obj_Btn_Rank_Next)));
+
+		ServiceLog.Clear();
+		Do("wait 1", "press StageClearBtn 0");   // once the buttons are in
+		Assert.True(WaitFor(() =>
+		{
+			if (State == _ConstData.GAME_STATE_SUGGEST_PREMINUM_CHARACTER)
+				Do("press ClosePopupUI");
+			return State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf;
+		}, 30));
+		ClearFloor(0, new[] { "up", "right", "down", "left", "down", "right", "up" });
+		Assert.Equal((5, 5, 4), (Saved(dir).SaveData_Unlocked_Floor, Saved(dir).SaveData_Clear_Floor, Saved(dir).SaveData_Key_Count));
+		Assert.Contains(ServiceLog.Lines, l => l.Contains("POST /v4/rank/nomember_record") && l.Contains("table=5"));
+		Assert.True(OnScreen(UI.obj_Btn_Rank_Home));
+		Assert.False(OnScreen(UI.obj_Btn_Rank_Next));
+
+		Do("press StageClearBtn 2");
+		Assert.True(WaitFor(() => OnScreen(UI.obj_Btn_Play)));
+		Do("swipe down", "wait 0.5");
+		StageManager stages = GameObject.Find("StageManager").GetComponent<StageManager>();
+		Assert.Equal(6, Game.N_Selected_Floor);
+		Assert.True(stages.obj_Floor_State[3].activeSelf);
 	}
 
 	[Fact]
