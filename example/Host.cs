@@ -32,7 +32,14 @@ public static class Host
 		switch (w[0])
 		{
 			case "tap":
-				Touch(Vector3.zero, 2);
+				string[] xy = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				float x, y;
+				if (xy.Length == 0)
+					Touch(Vector3.zero, 2);
+				else if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+					Touch(Vector3.zero, 2, new Vector3(x, y, 0));
+				else
+					goto default;
 				break;
 			case "swipe":
 				Vector3 move = arg == "up" ? new Vector3(0, 300) : arg == "down" ? new Vector3(0, -300) : arg == "right" ? new Vector3(300, 0) : arg == "left" ? new Vector3(-300, 0) : Vector3.zero;
@@ -86,15 +93,16 @@ public static class Host
 		Engine.Run(0.1f);
 	}
 
-	// A finger down at the screen centre, moved by that many pixels over the given frames, then lifted.
-	static void Touch(Vector3 move, int frames)
+	// A finger down at the screen centre (or that point), moved by that many pixels over the given frames, then lifted.
+	static void Touch(Vector3 move, int frames, Vector3? at = null)
 	{
+		Vector3 from = at ?? Centre;
 		for (int i = 0; i <= frames; i++)
 		{
-			Input.Host_SetMouse(true, Centre + move * ((float)i / frames));
+			Input.Host_SetMouse(true, from + move * ((float)i / frames));
 			Engine.Step();
 		}
-		Input.Host_SetMouse(false, Centre + move);
+		Input.Host_SetMouse(false, from + move);
 		Engine.Step();
 	}
 

@@ -123,6 +123,13 @@ public static class Scene
 		foreach (string n in new[] { "g_ArrayMinionPos", "obj_CharacterSelect", "obj_LeftChecker", "obj_RightChecker" })
 			named[n].transform.position = new Vector3(0, 0, -40);
 		named["obj_Btn_Select"].transform.position = new Vector3(Screen.width / 2, -100, 0);
+		// The preview hero's panel (seen by the UI camera) and a cleared floor's rank panel (beside the elevator) take taps.
+		foreach (string[] p in new[] { new[] { "obj_SelectCharacterPanel", _ConstData.TAG_NAME_PREVIEW_MINION }, new[] { "obj_Floor_Rank_Panel", _ConstData.TAG_NAME_FLOOR_RANK } })
+		{
+			named[p[0]].tag = p[1];
+			named[p[0]].AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
+		}
+		named["obj_Floor_Rank_Panel"].transform.position = new Vector3(5, 2, 2);
 		Engine.EndLoad();
 	}
 

@@ -19,7 +19,7 @@ public class GameFlowTests
 	static SaveData Player(int keys, int unlocked)
 	{
 		return new SaveData { SaveData_NickName = "Me", SaveData_HasNickName = true, SaveData_uuid = "my-uuid", SaveData_Key_Count = keys,
-			SaveData_Unlocked_Floor = unlocked, SaveData_Clear_Floor = unlocked - 1 };
+			SaveData_Unlocked_Floor = unlocked, SaveData_Clear_Floor = unlocked - 1, SaveData_Season_Character_01_Get = true };
 	}
 
 	// Starts the program on that save, past the title, at the stage select.
@@ -73,7 +73,8 @@ public class GameFlowTests
 	{
 		int stage = Game.N_Floor_Stage_Count;
 		Go(route ?? Route);
-		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count > stage && State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf || OnScreen(UI.obj_Btn_Rank_Home)));
+		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count > stage && State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf ||
+			OnScreen(UI.obj_Btn_Rank_Home) || OnScreen(UI.obj_Clear_Btn_Present)));
 	}
 
 	static void ClearFloor(float idleFirst = 0, string[] route = null)
@@ -285,6 +286,32 @@ public class GameFlowTests
 		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf, 30));
 		Assert.Equal(3, Game.N_Selected_Floor);
 		Assert.Equal((1, 3), (Saved(dir).SaveData_Key_Count, Saved(dir).SaveData_Unlocked_Floor));
+	}
+
+	// The season hero (the first of the server's season) is given at a floor clear once, with the present button.
+	[Fact]
+	public void FloorClear_TheFirstGivesTheSeasonHeroWithThePresentButton_TheNextShowsTheNormalButtons()
+	{
+		SaveData player = Player(0, 2);
+		player.SaveData_Season_Character_01_Get = false;
+		string dir = Launch(player);
+		Play();
+		ClearFloor();
+		Assert.False(OnScreen(UI.obj_Btn_Rank_Home));
+		Assert.True(Saved(dir).SaveData_Season_Character_01_Get);
+		Assert.Contains(_ConstData.MINION_TYPE_CHICKENMAN, Saved(dir).SaveData_Character_UnLock);
+
+		Do("press StageClearBtn 4");
+		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_RANK_CHARACTER && OnScreen(UI.obj_Btn_Select)));
+		Do("press SetStateIntroWaitByPlayBtn");
+		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_STAGE_CLEAR && OnScreen(UI.obj_Btn_Rank_Again)));
+		Assert.Equal(_ConstData.MINION_TYPE_CHICKENMAN, Game.SaveData.SaveData_Player_Character);
+
+		Do("wait 1", "press StageClearBtn 1");
+		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf));
+		ClearFloor();
+		Assert.True(OnScreen(UI.obj_Btn_Rank_Home));
+		Assert.False(OnScreen(UI.obj_Clear_Btn_Present));
 	}
 
 	// Floors 4 and 5: each half zombie grabs a cell off the route; the top floor's clear has no Next, and above it the

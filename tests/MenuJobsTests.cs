@@ -76,7 +76,7 @@ public class MenuJobsTests
 	public void CharacterCarousel_DragNamesTheHeroAtTheCentre_AnUnlockedOneIsPickedAndPlays_ALockedOneOffersTheGacha()
 	{
 		LaunchWith(s => s.SaveData_Character_UnLock.Add(_ConstData.MINION_TYPE_MIGHTRANGER_BLACK));
-		Do("press BtnClick_CharacterSelect", "wait 2");
+		Do("tap 180 90", "wait 2");   // the hero preview
 		Assert.Equal(_ConstData.GAME_STATE_CHEARACTER_SELECT_ING, State);
 		Assert.Equal("Security", UI.t_Character_Name.text);
 		Assert.True(OnScreen(UI.obj_Btn_Select));
@@ -120,7 +120,7 @@ public class MenuJobsTests
 			Record("other-" + r[0], r[0], r[1]);
 		Record(Game.SaveData.SaveData_uuid, "Hero", "42.5");
 
-		Do("press BtnClick_Ranking");
+		Do("tap 960 490");   // the cleared floor's rank panel
 		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_RANKING));
 		Do("wait 1");
 		Assert.True(UI.obj_Floor_Clear_Rank.activeSelf);

@@ -286,8 +286,13 @@ public class ShopJobsTests
 		Assert.Equal(_ConstData.GAME_STATE_SETTING, State);
 		Assert.False(UI.obj_InputField_UI.activeSelf);
 
-		Do("press BtnClick_BackBtn", "wait 2", "press BtnClick_CharacterSelect", "wait 2", "key escape", "wait 2");
-		Assert.Equal(_ConstData.GAME_STATE_SELECT_STAGE_START, State);
+		foreach (string menu in new[] { "", "MainMoveToPurchaseKey", "MainActiveCharacterGacha", "BtnClick_CharacterSelect" })
+		{
+			if (menu != "")   // settings are still open
+				Do("press " + menu, "wait 2");
+			Do("key escape", "wait 2");
+			Assert.Equal(_ConstData.GAME_STATE_SELECT_STAGE_START, State);
+		}
 		Do("press IntroBtnClick 1", "wait 2", "press PlayVideoAd", "wait 1");
 		Assert.Equal(_ConstData.GAME_STATE_POPUP_ON_VIDEO_REWARD, State);
 		Do("key escape");

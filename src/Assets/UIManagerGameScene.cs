@@ -308,7 +308,7 @@ public partial class UIManagerGameScene : _ConstData
         double nSecondsSinceEpoch = (DateTime.UtcNow - dEpoch).TotalSeconds;
         string result = Application.systemLanguage + "-" + platform + "-" +
                                 String.Format("{0:X}", Convert.ToInt32(nSecondsSinceEpoch)) + "-" +
-                                String.Format("{0:X}", Convert.ToInt32(Time.time * 1000000)) + "-" +
+                                String.Format("{0:X}", Convert.ToInt64(Time.time * 1000000)) + "-" +
                                 String.Format("{0:X}", generator.Next(1000000000));
 
         return result;

@@ -637,6 +637,7 @@ public partial class UIManagerGameScene : _ConstData {
 		g_StageManagerScript.ElevatorInsideVisible(false);
 		
 		// FloorClear @ 3_Button In
+		g_CapsuleManagerScript.SeasonCharacterGetFirst();
 		
 		if (!b_SeasonCharaterBtnAppear)
 		{

@@ -335,15 +335,14 @@ public partial class UIManagerGameScene : _ConstData
                     KeyPopupOFF();
                     break;
 
-                case GAME_STATE_SELECT_STAGE:
-                case GAME_STATE_SELECT_STAGE_ACHIEVEMENT_TAB:
-                case GAME_STATE_SELECT_STAGE_OPEN_LEADERBOARD:
-                case GAME_STATE_SELECT_STAGE_VIEW_AD:
+                case GAME_STATE_SETTING:
+                case GAME_STATE_EVERY_PLAY:
+                case GAME_STATE_PURCHASE_KEY:
                 case GAME_STATE_RANKING:
                     StartCoroutine(BackToSelectStage());
                     break;
 
-                case GAME_STATE_SELECT_CHARACTER:
+                case GAME_STATE_CHARACTER_GACHA_START:
                     StartCoroutine(BackToSelectStage());
                     break;
 

@@ -106,11 +106,6 @@ public class _ConstData : MonoBehaviour
     public const int GAME_STATE_HOME_PAUSE                      = 9049;
     public const int GAME_STATE_INTERNET_POPUP_ON               = 9050;
     public const int GAME_STATE_TITLE                           = 9051;
-    public const int GAME_STATE_SELECT_STAGE                    = 9052;
-    public const int GAME_STATE_SELECT_STAGE_ACHIEVEMENT_TAB    = 9053;
-    public const int GAME_STATE_SELECT_STAGE_OPEN_LEADERBOARD   = 9054;
-    public const int GAME_STATE_SELECT_STAGE_VIEW_AD            = 9055;
-    public const int GAME_STATE_SELECT_CHARACTER                = 9056;
 
     public const int GAME_STATE_TUTORIAL_STANDBY                = 9101;
     public const int GAME_STATE_TUTORIAL_WAIT_SHOOTING          = 9102;
