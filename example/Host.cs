@@ -72,6 +72,11 @@ public static class Host
 			case "resume":
 				Engine.SendApplicationPause(w[0] == "pause");
 				break;
+			case "offer":   // the player completes offers of the offerwall worth that much of its currency
+				if (!isNumber)
+					goto default;
+				TapjoyUnity.Tapjoy.Host_Balance = (int)number;
+				break;
 			case "offline":
 			case "online":
 				Application.internetReachability = w[0] == "online" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;

@@ -232,8 +232,9 @@ public class MenuJobsTests
 		Assert.Equal(_ConstData.GAME_STATE_FREE_AD, State);
 		Assert.Equal(3, Game.SaveData.SaveData_Key_Count);
 
-		Tapjoy.Host_Balance = 5;
-		Do("press StartOffwallAd", "wait 0.5");
+		Do("press StartOffwallAd", "wait 0.5");   // no offer completed yet
+		Assert.Equal((_ConstData.GAME_STATE_FREE_AD, 3), (State, Game.N_keyCount));
+		Do("offer 5", "press StartOffwallAd", "wait 0.5");
 		Assert.Equal(_ConstData.GAME_STATE_POPUP_ON_VIDEO_REWARD, State);
 		Assert.Equal("5", UI.t_RewardKey.text);
 		Do("press KeyPopupOFF");
@@ -242,7 +243,7 @@ public class MenuJobsTests
 		Do("press FollowUsBtn");
 		Assert.Equal(new[] { "https://www.facebook.com/ExampleDeveloper" }, Application.Host_OpenedUrls);
 
-		Tapjoy.Host_Balance = 5;
+		Do("offer 5");
 		foreach (string button in new[] { "PlayVideoAd", "StartOffwallAd", "FollowUsBtn" })
 		{
 			Do("offline", "press " + button, "wait 0.5");
