@@ -40,10 +40,10 @@ public class GameFlowTests
 		return JsonSerializer.Deserialize<SaveData>(File.ReadAllText(Path.Combine(dir, "SaveData.json")), new JsonSerializerOptions { IncludeFields = true });
 	}
 
-	// Play button; through the elevator and READY/GO (closing the premium offer if it comes) into play.
-	static void Play()
+	// Play button (or the clear menu's Next); through the elevator and READY/GO (closing the premium offer if it comes) into play.
+	static void Play(string button = "SetStateIntroWaitByPlayBtn")
 	{
-		Do("press SetStateIntroWaitByPlayBtn");
+		Do("press " + button);
 		Assert.True(WaitFor(() =>
 		{
 			if (State == _ConstData.GAME_STATE_SUGGEST_PREMINUM_CHARACTER)
@@ -326,13 +326,8 @@ public class GameFlowTests
 		Assert.True(WaitFor(() => OnScreen(UI.obj_Btn_Rank_Next)));
 
 		ServiceLog.Clear();
-		Do("wait 1", "press StageClearBtn 0");   // once the buttons are in
-		Assert.True(WaitFor(() =>
-		{
-			if (State == _ConstData.GAME_STATE_SUGGEST_PREMINUM_CHARACTER)
-				Do("press ClosePopupUI");
-			return State == _ConstData.GAME_STATE_PLAY && UI.obj_GamePlay_UI.activeSelf;
-		}, 30));
+		Do("wait 1");   // once the buttons are in
+		Play("StageClearBtn 0");
 		ClearFloor(0, new[] { "up", "right", "down", "left", "down", "right", "up" });
 		Assert.Equal((5, 5, 4), (Saved(dir).SaveData_Unlocked_Floor, Saved(dir).SaveData_Clear_Floor, Saved(dir).SaveData_Key_Count));
 		Assert.Contains(ServiceLog.Lines, l => l.Contains("POST /v4/rank/nomember_record") && l.Contains("table=5"));
