@@ -158,7 +158,7 @@ public static class Host
 			if (panel.childCount > 0 && Shown(panel))
 				o.WriteLine(panel.name + ": " + string.Join(" ", panel.gameObject.GetComponentsInChildren<Transform>().Skip(1).Where(Shown).Select(Label)));
 		o.WriteLine("on screen: " + string.Join(" ", Scene.UIRoot.Cast<Transform>().Where(t => t.childCount == 0 && Shown(t) &&
-			(t.name.StartsWith("obj_Btn_") || Label(t).Contains('"'))).Select(Label)));
+			(t.name.Contains("_Btn_") || Label(t).Contains('"'))).Select(Label)));
 	}
 
 	static bool Shown(Transform t)
