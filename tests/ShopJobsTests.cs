@@ -286,11 +286,9 @@ public class ShopJobsTests
 		Assert.Equal(_ConstData.GAME_STATE_SETTING, State);
 		Assert.False(UI.obj_InputField_UI.activeSelf);
 
-		foreach (string menu in new[] { "", "MainMoveToPurchaseKey", "MainActiveCharacterGacha", "BtnClick_CharacterSelect" })
+		foreach (string open in new[] { "wait 0", "press MainMoveToPurchaseKey", "press MainActiveCharacterGacha", "press BtnClick_CharacterSelect" })
 		{
-			if (menu != "")   // settings are still open
-				Do("press " + menu, "wait 2");
-			Do("key escape", "wait 2");
+			Do(open, "wait 2", "key escape", "wait 2");   // settings are open already
 			Assert.Equal(_ConstData.GAME_STATE_SELECT_STAGE_START, State);
 		}
 		Do("press IntroBtnClick 1", "wait 2", "press PlayVideoAd", "wait 1");

@@ -65,9 +65,10 @@ public class StartJobsTests
 		Assert.False(Game.SaveData.SaveData_HasNickName);
 		Assert.Empty(Directory.GetFiles(save));
 
+		float step = Engine.FixedStep;
 		Engine.FixedStep = 1f;   // typed after 2,147 s: the unique ID's microseconds of play outgrow an int
 		Do("wait 2200");
-		Engine.FixedStep = 0.02f;
+		Engine.FixedStep = step;
 		Do("type Hero", "press SubmitInputField", "wait 1");
 		Assert.False(UI.obj_iField_Nickname.activeInHierarchy);
 		Assert.Equal("Hero", Game.SaveData.SaveData_NickName);
