@@ -3,6 +3,7 @@
 // is kept in memory only, so it runs on floor 1 at every launch); the route up, right, down, left, down, right clears
 // each of floor 2's three stage maps; floors 4 and 5 have their own.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -243,7 +244,8 @@ public class GameFlowTests
 	}
 
 	// Keys by the time left (under 15 % one, under 30 % two, else three), only what beats the floor's own best paid
-	// out; a better time is saved and posted, and the ranking shows the world's top five with mine.
+	// out; a better time is saved and posted (with a decimal point on a device whose decimal separator is a comma),
+	// and the ranking shows the world's top five with mine.
 	[Fact]
 	public void FloorClear_PaysKeysByTimeLeft_OnlyTheGainOverTheBest_PostsABetterTime_ThenNextFloorCostsKeys()
 	{
@@ -251,7 +253,16 @@ public class GameFlowTests
 		foreach (var (uuid, time) in new[] { ("a", 30f), ("b", 45f), ("c", 50f), ("d", 200f), ("e", 300f), ("f", 400f) })
 			Record(uuid, "P" + uuid, time);
 		Play();
-		ClearFloor(40);   // the route takes some 41 s of the 90
+		CultureInfo device = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			ClearFloor(40);   // the route takes some 41 s of the 90
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = device;
+		}
 		Assert.Equal(1, Game.N_keyCount);
 		SaveData save = Saved(dir);
 		Assert.Equal((1, 1, 1), (save.SaveData_Key_Count, save.SaveData_Stage[1].KeyCount, save.SaveData_Had_Key_Count));
@@ -261,7 +272,7 @@ public class GameFlowTests
 		Assert.Equal(new[] { "Pa", "Pb", "Pc", "Me", "Pd" }, Ranking());
 		Assert.True(UI.obj_Rank_Me_Icon.activeSelf);
 		Assert.Equal(UI.t_MyBestRecord_Time.text, UI.t_WorldTop4_Record.text);
-		Assert.Equal("200:000 s", UI.t_WorldTop5_Record.text);   // seconds, not wrapped at a minute
+		Assert.Equal("200.000 s", UI.t_WorldTop5_Record.text);   // seconds, not wrapped at a minute
 		Assert.Equal("2F", UI.t_Cur_Floor.text);
 		Assert.Equal("2", UI.t_Next_Need_Key_Count.text);
 
@@ -359,7 +370,7 @@ public class GameFlowTests
 		Assert.DoesNotContain(ServiceLog.Lines, l => l.Contains("POST /v4/rank"));
 		Assert.Contains(ServiceLog.Lines, l => l.Contains("GET /v4/rank/nomember_info") && l.Contains("uuid=my-uuid"));
 		Assert.Equal(new[] { "Pa", "Me", "NO DATA", "NO DATA", "NO DATA" }, Ranking());
-		Assert.Equal("20:000 s", UI.t_MyBestRecord_Time.text);
+		Assert.Equal("20.000 s", UI.t_MyBestRecord_Time.text);
 		Assert.NotEqual(UI.t_MyBestRecord_Time.text, UI.t_MyCurRecord_Time.text);
 		Assert.False(UI.obj_NextKeySet.activeSelf);
 

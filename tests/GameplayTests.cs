@@ -177,6 +177,7 @@ public class GameplayTests
 
 	// J9 (floor 2): the axe on the way up is picked up; the zombie on the top row dies under it, the axe is spent, and the
 	// kill is saved. The timberman's chainsaw is lost 3 s after the pickup; touching the zombie without it kills the hero.
+	// The super robot picks up his own weapon, the beam saber, on the same way up.
 	[Fact]
 	public void AWeaponKillsAZombieOnce_WithoutOneTheZombieKillsTheHero()
 	{
@@ -198,6 +199,10 @@ public class GameplayTests
 		Assert.Equal(MinionState.DIE_ON, Hero.GetMinionState());
 		Assert.Equal(_ConstData.GAME_STATE_OVER_START, State);
 		Assert.Equal(0, Game.SaveData.SaveData_Kill_Zombie_Count);
+
+		Play(2, _ConstData.MINION_TYPE_SUPERROBOT);
+		Swipe("up");
+		Assert.True(Minions.GetIsHadWeapon());
 	}
 
 	// J10: a second swipe the same way boosts once per stage while the gauge drains. On floor 4 (an axe, then a zombie, up
@@ -240,7 +245,8 @@ public class GameplayTests
 	}
 
 	// J11 (floor 2, along the maps' route): the gas zombie's puff makes a hero entering its cloud within 0.7 s dizzy (speed 1
-	// for 3 s), later it does nothing; the half zombie's grab cell in front of it kills the hero.
+	// for 3 s), later it does nothing; the half zombie's grab cell in front of it kills the hero. On floor 5's first stage
+	// the timberman, his chainsaw gone, runs into the gas zombie, which lunges onto him in 1.2 s.
 	[Fact]
 	public void GasMakesTheHeroDizzyOnlyWhileItLasts_TheHalfZombiesGrabKills()
 	{
@@ -261,6 +267,13 @@ public class GameplayTests
 		Swipe("up");
 		Assert.Equal(MinionState.DIE_ON, Hero.GetMinionState());
 		Assert.Equal(_ConstData.GAME_STATE_OVER_START, State);
+
+		Play(5, _ConstData.MINION_TYPE_TIMBERMAN);
+		Transform gasZombie = Clip("CreateBlownGas").GetComponentInParent<MonsterManager>().transform;
+		Do("swipe up", "swipe up", "wait 7", "swipe right");
+		Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_OVER_START, 3));
+		Do("wait 1.3");
+		Assert.True(Vector3.Distance(Hero.transform.position, gasZombie.position) < 0.001f);
 	}
 
 	// J11 blood (floor 4 stage 1, seeded: the blood zombie faces the first column, its acid's spot two cells ahead): from 0.5 to

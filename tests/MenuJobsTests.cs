@@ -125,11 +125,11 @@ public class MenuJobsTests
 		Do("wait 1");
 		Assert.True(UI.obj_Floor_Clear_Rank.activeSelf);
 		Assert.Equal(new[] { "Ann", "Bob", "Hero", "Cid", "Dee" }, new[] { UI.t_WorldTop1_ID, UI.t_WorldTop2_ID, UI.t_WorldTop3_ID, UI.t_WorldTop4_ID, UI.t_WorldTop5_ID }.Select(t => t.text));
-		Assert.Equal("31:000 s", UI.t_WorldTop1_Record.text);
+		Assert.Equal("31.000 s", UI.t_WorldTop1_Record.text);
 		Assert.True(UI.obj_Rank_Me_Icon.activeSelf);
 		Assert.Equal("1F", UI.t_Cur_Floor.text);
 		Assert.Equal("Hero", UI.t_MyNickName.text);
-		Assert.Equal("42:500 s", UI.t_MyBestRecord_Time.text);
+		Assert.Equal("42.500 s", UI.t_MyBestRecord_Time.text);
 
 		Do("press BtnClick_BackBtn", "wait 2");
 		Assert.Equal(_ConstData.GAME_STATE_SELECT_STAGE_START, State);

@@ -455,7 +455,7 @@ namespace Services
 		static float Float(Dictionary<string, string> args, string name)
 		{
 			float value;
-			string text = NonEmpty(args, name).Replace(',', '.');
+			string text = NonEmpty(args, name);
 			if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value) || value <= 0 || float.IsInfinity(value))
 			{
 				throw new BadRequest(name + " must be a positive number");

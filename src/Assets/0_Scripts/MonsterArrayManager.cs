@@ -124,8 +124,8 @@ public class MonsterArrayManager : _ConstData {
 		int cnt = 0;
 		int nBlank		= 0;
 		
-		for(int i=0;i<g_MinionManagerScript.arrayMinionXWidth;i++){
-			for(int j=0;j<g_MinionManagerScript.arrayMinionYHight;j++){
+		for(int i=GameManager.Instance.N_MapStartXWidth+1;i<GameManager.Instance.N_MapLastXWidth-1;i++){
+			for(int j=GameManager.Instance.N_MapStartYHeight+1;j<GameManager.Instance.N_MapLastYHeight-1;j++){
 				if(g_ArrayManagerScript.IsTileBlankState(j,i))
 				{
 					nBlank++;
@@ -135,6 +135,10 @@ public class MonsterArrayManager : _ConstData {
 		if(nBlank<=count)
 		{
 			count = nBlank;
+		}
+		if(count<=0)
+		{
+			return;
 		}
 		
 		for(int i=0;i<a_MonsterObjArray.Length;i++)

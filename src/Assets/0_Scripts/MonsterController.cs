@@ -101,6 +101,7 @@ public class MonsterController : _ConstData {
 		yield return new WaitForSeconds (0.5f);
 		
 		StopActionRoutine ();
+		monsterAction = MonsterActions.Wait;
 		StartCoroutine (StartAction ());
 		
 		yield return null;
@@ -153,7 +154,7 @@ public class MonsterController : _ConstData {
 
 	IEnumerator GoFoward()
 	{
-		int moveTime = Random.Range (2, 3);
+		int moveTime = Random.Range (2, 4);
 		
 		g_MonsterManagerScript.SetMonsterMoveDirection (n_MoveDirection);
 		

@@ -138,6 +138,7 @@ public class ItemController : _ConstData{
 
 			case ITEM_NARROW_SIGHT:
 			case ITEM_WEAPON_AXE:
+			case ITEM_BEAMSAVOR:
 			case ITEM_WEAPON_BAT:
 			case ITEM_AMMOBOX:
 					SelfDestoryItem();

@@ -123,6 +123,7 @@ public class ItemManager : _ConstData{
 			}
 			break;
 		case ITEM_WEAPON_AXE:
+		case ITEM_BEAMSAVOR:
 			for(int i = 0 ; i < a_ItemObjArray.Length ; i++){
 
 				if(a_ItemObjArray[i] == null){

@@ -92,9 +92,9 @@ public class MinionAniController : _ConstData
     //------------------------------------------------------------------------------
     IEnumerator SlashAni ()
     {
-        obj_Slash_Ani.SetActive (true);
+        SlashAniIsActive(true);
         yield return new WaitForSeconds (0.1f);
-        obj_Slash_Ani.SetActive (false);
+        SlashAniIsActive(false);
     }
 
     //------------------------------------------------------------------------------

@@ -430,6 +430,7 @@ public partial class UIManagerGameScene : _ConstData
 
     public void IncreaseTime(float time)
     {
+        f_StageLimitTime += time;
         f_PlayTermTime += time;
     }
 
@@ -469,23 +470,23 @@ public partial class UIManagerGameScene : _ConstData
         switch (format)
         {
             case "00.0":
-                return string.Format("{0:00}:{1:0}",
+                return string.Format("{0:00}.{1:0}",
                     Mathf.Floor(toConvert) % 60,
                     Mathf.Floor((toConvert * 10) % 10));
             case "#0.0":
-                return string.Format("{0:#0}:{1:0}",
+                return string.Format("{0:#0}.{1:0}",
                     Mathf.Floor(toConvert) % 60,
                     Mathf.Floor((toConvert * 10) % 10));
             case "00.00":
-                return string.Format("{0:00}:{1:00}",
+                return string.Format("{0:00}.{1:00}",
                     Mathf.Floor(toConvert) % 60,
                     Mathf.Floor((toConvert * 100) % 100));
             case "00.000":
-                return string.Format("{0:00}:{1:000}",
+                return string.Format("{0:00}.{1:000}",
                     Mathf.Floor(toConvert) % 60,
                     Mathf.Floor((toConvert * 1000) % 1000));
             case "#00.000":
-                return string.Format("{0:#00}:{1:000}",
+                return string.Format("{0:#00}.{1:000}",
                     Mathf.Floor(toConvert),
                     Mathf.Floor((toConvert * 1000) % 1000));
             case "#0:00":
@@ -708,7 +709,7 @@ public partial class UIManagerGameScene : _ConstData
         SendNanooEvent();
         SendNanooNoti();
 
-        if (GameManager.Instance.B_server_info_service)
+        if (GameManager.Instance.B_server_info_service && GetInternetCheck())
         {
             obj_Btn_Coupon.SetActive(true);
             obj_Btn_Coupon_Follow.SetActive(false);
@@ -783,7 +784,7 @@ public partial class UIManagerGameScene : _ConstData
                     b_cpdw = false;
                     break;
                 }
-                else
+                else if (n_cpdw == i)
                 {
                     n_cpdw++;
                 }
@@ -791,7 +792,8 @@ public partial class UIManagerGameScene : _ConstData
         }
         if (b_cpdw == true)
         {
-            GameManager.Instance.SaveData.SaveData_CrossPromotion_Count[n_cpdw] = string.Copy(code);
+            if (n_cpdw < GameManager.Instance.SaveData.SaveData_CrossPromotion_Count.Length)
+                GameManager.Instance.SaveData.SaveData_CrossPromotion_Count[n_cpdw] = string.Copy(code);
             GameManager.Instance.Save();
             SetSkipPass(true);
             Application.OpenURL(cross_Download_url);

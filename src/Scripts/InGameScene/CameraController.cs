@@ -244,8 +244,9 @@ public class CameraController : _ConstData
             obj_TargetPlayer = GameObject.FindWithTag("HeadMinion");
         }
         ChangetCameraAimTarget(obj_StageWaitViewPoint);
-        ChangeCameraOrthoSize(f_Size_55, 1.0f);
-        g_StageManagerScript.SetPreviewCharacterPanel(f_Size_55);
+        ChangeCameraOrthoSize(5.5f, 1.0f);
+        if (g_StageManagerScript != null)
+            g_StageManagerScript.SetPreviewCharacterPanel(f_Size_55);
     }
 
     public void LookAtStageSelecterViewPoint()

@@ -159,7 +159,8 @@ public partial class UIManagerGameScene : _ConstData
 
         if (nResult >= nHadKey)
         {
-            localSave.KeyCount = nResult;
+            if (localSave != null)
+                localSave.KeyCount = nResult;
             nResult -= nHadKey;
         }
         else
@@ -821,7 +822,7 @@ public partial class UIManagerGameScene : _ConstData
     private void GetTopRankingListWithMe(float clearTime)
     {
         WWWHelper wwwHelper = WWWHelper.Instance;
-        rank_message = rank_key + "|" + GameManager.Instance.N_Selected_Floor + "|" + GameManager.Instance.SaveData.SaveData_uuid + "|" + clearTime;
+        rank_message = rank_key + "|" + GameManager.Instance.N_Selected_Floor + "|" + GameManager.Instance.SaveData.SaveData_uuid + "|" + clearTime.ToString(System.Globalization.CultureInfo.InvariantCulture);
         rank_hash = CreateHashKey(rank_message, rank_secret);
         Dictionary<string, string> parameters = new Dictionary<string, string>();
         parameters.Add("key", rank_key);
@@ -829,7 +830,7 @@ public partial class UIManagerGameScene : _ConstData
         parameters.Add("uuid", GameManager.Instance.SaveData.SaveData_uuid);
         parameters.Add("nickname", GameManager.Instance.SaveData.SaveData_NickName);
         parameters.Add("country", Application.systemLanguage.ToString());
-        parameters.Add("record", clearTime.ToString());
+        parameters.Add("record", clearTime.ToString(System.Globalization.CultureInfo.InvariantCulture));
         parameters.Add("limit", rank_limit.ToString());
         parameters.Add("hash", rank_hash.ToString());
         parameters.Add("order", rank_order_asc);

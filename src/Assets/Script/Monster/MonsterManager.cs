@@ -28,7 +28,7 @@ public class MonsterManager : _ConstData {
 	private int										  n_TargetXPos;
 	private int 									  n_MonsterIndex;
     private int                                       n_MonsterType;
-	private float 									  f_MonsterMoveSpeed;
+	private float 									  f_MonsterMoveSpeed = 1.0f;
     private float									  f_WaitForSecond;
 	private	GameObject								  obj_HeadMinon;
 	private GameObject								  obj_3dText;
@@ -227,6 +227,7 @@ public class MonsterManager : _ConstData {
                 break;
             case MONSTER_TYPE_GAS_ZOMBIE:
                 StartCoroutine(HalfZombieAttackPlayer());
+                this.SetMonsterState(MONSTER_STATE_ATTACK_ING);
                 break;
             case MONSTER_TYPE_MID_BOSS_SLIME:
                     break;

@@ -1077,12 +1077,12 @@ public class MinionArrayManager : _ConstData
 
     public int GetTouchYPos()
     {
-        return n_TouchXPos;
+        return n_TouchYPos;
     }
 
     public int GetTouchXPos()
     {
-        return n_TouchYPos;
+        return n_TouchXPos;
     }
 
     protected virtual void OnEnable()
@@ -2297,13 +2297,13 @@ public class MinionArrayManager : _ConstData
     {
         b_HadChainSaw = false;
         CancelInvoke("ChainsawDisapperAniStart");
-        StopCoroutine(ChainSawDisapper());
+        StopCoroutine("ChainSawDisapper");
         Invoke("ChainsawDisapperAniStart", 3.0f);
     }
     private void ChainsawDisapperAniStart()
     {
         b_HadChainSaw = true;
-        StartCoroutine(ChainSawDisapper());
+        StartCoroutine("ChainSawDisapper");
     }
 
     private IEnumerator ChainSawDisapper()

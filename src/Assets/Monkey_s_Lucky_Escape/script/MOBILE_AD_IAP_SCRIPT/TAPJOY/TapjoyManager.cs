@@ -89,6 +89,7 @@ public class TapjoyManager : _ConstData
 		b_AlertPrograssDone = false;
 		b_CanViewOfferwall = false;
 
+		CancelInvoke("ForceAlertPrograssDone");
 		Invoke("ForceAlertPrograssDone", 8.0f);
 
 		//====
@@ -253,6 +254,8 @@ public class TapjoyManager : _ConstData
 
 	public void HandlePlacementRequestFailure (TJPlacement placement, string error)
 	{
+		b_AlertPrograssDone = true;
+		g_UIManagerScript.PlayBgmInGame();
 	}
 
 	public void HandlePlacementContentReady (TJPlacement placement)
