@@ -319,12 +319,12 @@ public class ShopJobsTests
 			Do("press SetStateIntroWaitByPlayBtn");
 			Assert.True(WaitFor(() => State == _ConstData.GAME_STATE_PLAY));
 			Engine.BeginLoad();
-			GameObject monster = new GameObject("Monster", typeof(CapsuleCollider), spring ? typeof(SpringMonsterController1) : typeof(MoveMonsterController));
+			GameObject monster = new GameObject("Monster", typeof(CapsuleCollider), spring ? typeof(SpringMonsterController) : typeof(MoveMonsterController));
 			monster.GetComponent<Collider>().isTrigger = true;
 			if (spring)
 			{
 				monster.transform.SetParent(new GameObject("SpringZombie", typeof(MonsterManager)).transform);
-				monster.GetComponent<SpringMonsterController1>().obj_Monster = new[] { "Alive", "Dead" }.Select(n => new GameObject(n, typeof(MonsterAniController), typeof(Animator))).ToArray();
+				monster.GetComponent<SpringMonsterController>().obj_Monster = new[] { "Alive", "Dead" }.Select(n => new GameObject(n, typeof(MonsterAniController), typeof(Animator))).ToArray();
 			}
 			Engine.EndLoad();
 			MinionController hero = GameObject.FindWithTag("HeadMinion").GetComponent<MinionController>();
@@ -334,8 +334,8 @@ public class ShopJobsTests
 				Do("wait 0.3");
 				Assert.Equal(_ConstData.GAME_STATE_PLAY, State);   // no zombie type: the trigger does nothing
 				monster.transform.position = new Vector3(-50, 0, 0);
-				monster.GetComponent<SpringMonsterController1>().SetZombieType(_ConstData.MONSTER_TYPE_STAND_ZOMBIE_01);
-				monster.GetComponent<SpringMonsterController1>().SetZombieState(_ConstData.MONSTER_STATE_CREATE);
+				monster.GetComponent<SpringMonsterController>().SetZombieType(_ConstData.MONSTER_TYPE_STAND_ZOMBIE_01);
+				monster.GetComponent<SpringMonsterController>().SetZombieState(_ConstData.MONSTER_STATE_CREATE);
 				Do("wait 0.3");
 			}
 			monster.transform.position = hero.transform.position;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using EZ_Sound;
 
-public class SpringMonsterController1 : _ConstData {
+public class SpringMonsterController : _ConstData {
     private MinionArrayManager g_MinionManagerScript;
     private MonsterManager g_MonsterManagerScript;
 
