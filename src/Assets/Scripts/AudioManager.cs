@@ -41,87 +41,87 @@ public class AudioManager : _ConstData
         {
             switch (type)
             {
-                case 55101:
+                case AUDIO_EFFECT_PLAYER_TURN:
                     source.PlayOneShot(audio_Once_SFX[0]);
                     break;
-                case 55102:
+                case AUDIO_EFFECT_TIME_COUNTDOWN:
                     SFX_Audio[2].SetActive(true);
                     Invoke("OffTimeCountDown", 5);
                     break;
-                case 55103:
+                case AUDIO_EFFECT_TAKE_VICTIM:
                     source.PlayOneShot(audio_Once_SFX[1]);
                     break;
-                case 55104:
+                case AUDIO_EFFECT_PLAYER_DYING:
                     SFX_Audio[3].SetActive(true);
                     StartCoroutine(OffPlayerDying());
                     break;
-                case 55105:
+                case AUDIO_EFFECT_OPEN_DOOR:
                     source.PlayOneShot(audio_Once_SFX[2]);
                     break;
-                case 55106:
+                case AUDIO_EFFECT_LEVEL_UP:
                     source.PlayOneShot(audio_Once_SFX[3]);
                     break;
-                case 55107:
+                case AUDIO_EFFECT_GET_COIN:
                     source.PlayOneShot(audio_Once_SFX[4]);
                     break;
-                case 55108:
+                case AUDIO_EFFECT_ZOMBIE_DIE:
                     source.PlayOneShot(audio_Once_SFX[5],0.8f);
                     break;
-                case 55109:
+                case AUDIO_EFFECT_VICTIM_MALE_SAVE:
                     source.PlayOneShot(audio_Once_SFX[6]);
                     break;
-                case 55110:
+                case AUDIO_EFFECT_VICTIM_EXIT:
                     source.PlayOneShot(audio_Once_SFX[7]);
                     break;
-                case 55111:
+                case AUDIO_EFFECT_FLOOR_MOVE:
                     source.PlayOneShot(audio_Once_SFX[8]);
                     break;
-                case 55112:
+                case AUDIO_EFFECT_BOOST:
                     source.PlayOneShot(audio_Once_SFX[9],1f);
                     break;
-                case 55113:
+                case AUDIO_EFFECT_MACHINE_PLAYING:
                     source.PlayOneShot(audio_Once_SFX[10], 1f);
                     break;
-                case 55114:
+                case AUDIO_EFFECT_MACHINE_WINNING:
                     source.PlayOneShot(audio_Once_SFX[11], 1f);
                     break;
-                case 55115:
+                case AUDIO_EFFECT_ZOMBIE_EAT:
                     source.PlayOneShot(audio_Once_SFX[12], .5f);
                     break;
-                case 55116:
+                case AUDIO_EFFECT_SLASH:
                     source.PlayOneShot(audio_Once_SFX[13], 1f);
                     break;
-                case 55117:
+                case AUDIO_EFFECT_ZOMBIE_STEPPED:
                     source.PlayOneShot(audio_Once_SFX[14], 1f);
                     break;
-                case 55118:
+                case AUDIO_EFFECT_BUTTON:
                     source.PlayOneShot(audio_Once_SFX[15], 1f);
                     break;
-                case 55119:
+                case AUDIO_EFFECT_BUTTON_ALERT:
                     source.PlayOneShot(audio_Once_SFX[16], .5f);
                     break;
-                case 55120:
+                case AUDIO_EFFECT_COIN_DROP:
                     source.PlayOneShot(audio_Once_SFX[17], 1f);
                     break;
-                case 55121:
+                case AUDIO_EFFECT_OPEN_CHAIN_LOCKER:
                     source.PlayOneShot(audio_Once_SFX[18], 1f);
                     break;
-                case 55122:
+                case AUDIO_EFFECT_VICTIM_FEMALE_SAVE:
                     source.PlayOneShot(audio_Once_SFX[19], 1f);
                     break;
-                case 55123:
+                case AUDIO_EFFECT_SHOOT_GUN:
                     source.PlayOneShot(audio_Once_SFX[20], 1f);
                     break;
-                case 55124:
+                case AUDIO_EFFECT_ELEVATOR_BELL:
                     source.PlayOneShot(audio_Once_SFX[21], 1f);
                     break;
-                case 55125:
+                case AUDIO_EFFECT_ELEVATOR_OPEN_DOOR:
                     source.PlayOneShot(audio_Once_SFX[22], 1f);
                     break;
-                case 55126:
+                case AUDIO_EFFECT_CHAINSAW:
                     source.PlayOneShot(audio_Once_SFX[23], 1f);
                     break;
-                case 55127:
+                case AUDIO_EFFECT_DRUM:
                     source.PlayOneShot(audio_Once_SFX[24], 1f);
                     break;
 

@@ -28,60 +28,60 @@ public class ItemManager : _ConstData{
 	public void SetWeaponItem(Vector3 createPos, int YPos, int XPos){
 
 		switch(GameManager.Instance.N_PlayerCharacter){
-		case 50101:
-		case 50102:
-		case 50103:
-		case 50104:
-		case 50105:
-		case 50106:
-		case 50107:
-		case 50108:
-		case 50109:
-		case 50110:
-		case 50111:
-		case 50112:
-		case 50113:
-		case 50114:
-		case 50115:
-		case 50116:
-		case 50117:
-		case 50118:
-		case 50119:
-		case 50120:
-		case 50121:
-		case 50122:
-		case 50123:
-		case 50124:
-		case 50125:
-		case 50126:
-		case 50127:
-		case 50129:
-		case 50130:
-		case 50131:
-		case 50132:
-		case 50136:
-		case 50137:
-		case 50138:
-		case 50500:
-		case 50501:
-		case 50502:
-		case 50503:
-		case 50504:
-		case 50505:
+		case MINION_TYPE_SECURITY:
+		case MINION_TYPE_YELLOW:
+		case MINION_TYPE_RED:
+		case MINION_TYPE_BLUE:
+		case MINION_TYPE_GREEN:
+		case MINION_TYPE_ANGEL:
+		case MINION_TYPE_DEVIL:
+		case MINION_TYPE_CHAINSAWER:
+		case MINION_TYPE_MIGHTRANGER_BLACK:
+		case MINION_TYPE_MIGHTRANGER_BLUE:
+		case MINION_TYPE_MIGHTRANGER_PINK:
+		case MINION_TYPE_MIGHTRANGER_RED:
+		case MINION_TYPE_MIGHTRANGER_YELLOW:
+		case MINION_TYPE_PUTIN:
+		case MINION_TYPE_TRUMP:
+		case MINION_TYPE_OBAMA:
+		case MINION_TYPE_SUPREME:
+		case MINION_TYPE_RUNNER:
+		case MINION_TYPE_SKELLY:
+		case MINION_TYPE_FOOTBALLPLAYER:
+		case MINION_TYPE_LIBRE:
+		case MINION_TYPE_PEANUTMAN:
+		case MINION_TYPE_CHICKENMAN:
+		case MINION_TYPE_GOLDSKLLY:
+		case MINION_TYPE_MRSUSHI:
+		case MINION_TYPE_NACHOS:
+		case MINION_TYPE_NURSE:
+		case MINION_TYPE_ROADMAN:
+		case MINION_TYPE_CHEF:
+		case MINION_TYPE_MAN_OF_SKIN:
+		case MINION_TYPE_ASTRONAUT:
+		case MINION_TYPE_COLONEL:
+		case MINION_TYPE_POLICEMAN:
+		case MINION_TYPE_SAMURAI:
+		case MINION_TYPE_SURVIVOR_OFFICEMAN_01:
+		case MINION_TYPE_SURVIVOR_OFFICEMAN_02:
+		case MINION_TYPE_SURVIVOR_OFFICELADY_01:
+		case MINION_TYPE_SURVIVOR_OFFICEMAN_03:
+		case MINION_TYPE_SURVIVOR_OFFICEMAN_04:
+		case MINION_TYPE_SURVIVOR_OFFICEMAN_05:
 			SetCreateItem(ITEM_WEAPON_AXE, createPos, YPos, XPos);
 			break;
-		case 50128:
+		case MINION_TYPE_BASEBALL:
 			SetCreateItem(ITEM_WEAPON_BAT, createPos, YPos, XPos);
 			break;
 
-		case 50135:
+		case MINION_TYPE_TIMBERMAN:
 			SetCreateItem(ITEM_WEAPON_CHAINSAW, createPos, YPos, XPos);
 			break;
 
-		case 50134:
+		case MINION_TYPE_SWAT:
 			SetCreateItem(ITEM_AMMOBOX, createPos, YPos, XPos);
 			break;
-		case 50133:
+		case MINION_TYPE_SUPERROBOT:
 			SetCreateItem(ITEM_BEAMSAVOR, createPos, YPos, XPos);
 			break;
 		}

@@ -109,19 +109,19 @@ public class MinionAniController : _ConstData
 
             switch (direction)
             {
-                case 11151:       // 전
+                case MOVE_DIRECTION_FORWARD:       // 전
                     t_Effect.transform.localEulerAngles = new Vector3(0, 0, 0);
                     g_ItemManagerScript.SetCreateItem(ITEM_SHOTGUN_BULLET, new Vector3(obj_Hand_Swords[0].transform.position.x, 0f, obj_Hand_Swords[0].transform.position.z), MOVE_DIRECTION_FORWARD, 0);
                    break;
-                case 11152:         // 우
+                case MOVE_DIRECTION_RIGHT:         // 우
                     t_Effect.transform.localEulerAngles = new Vector3(0, 90f, 0);
                     g_ItemManagerScript.SetCreateItem(ITEM_SHOTGUN_BULLET, new Vector3(obj_Hand_Swords[0].transform.position.x, 0f, obj_Hand_Swords[0].transform.position.z), MOVE_DIRECTION_RIGHT, 0);
                     break;
-                case 11153:        // 후
+                case MOVE_DIRECTION_BACK:        // 후
                     t_Effect.transform.localEulerAngles = new Vector3(0, 180f, 0);
                     g_ItemManagerScript.SetCreateItem(ITEM_SHOTGUN_BULLET, new Vector3(obj_Hand_Swords[0].transform.position.x, 0f, obj_Hand_Swords[0].transform.position.z), MOVE_DIRECTION_BACK, 0);
                     break;
-                case 11154:      // 좌
+                case MOVE_DIRECTION_LEFT:      // 좌
                     t_Effect.transform.localEulerAngles = new Vector3(0, 270f, 0);
                     g_ItemManagerScript.SetCreateItem(ITEM_SHOTGUN_BULLET, new Vector3(obj_Hand_Swords[0].transform.position.x, 0f, obj_Hand_Swords[0].transform.position.z), MOVE_DIRECTION_LEFT, 0);
                     break;
@@ -136,42 +136,42 @@ public class MinionAniController : _ConstData
     {
         switch (minionType)
         {
-            case 50101:
-            case 50102:
-            case 50103:
-            case 50104:
-            case 50105:
-            case 50106:
-            case 50107:
-            case 50108:
-            case 50109:
-            case 50110:
-            case 50111:
-            case 50112:
-            case 50113:
-            case 50114:
-            case 50115:
-            case 50116:
-            case 50117:
-            case 50118:
-            case 50119:
-            case 50120:
-            case 50121:
-            case 50122:
-            case 50123:
-            case 50124:
-            case 50125:
-            case 50126:
-            case 50127:
-            case 50128:
-            case 50129:
-            case 50130:
-            case 50131:
-            case 50132:
-            case 50133:
-            case 50135:
-            case 50136:
-            case 50137:
+            case MINION_TYPE_SECURITY:
+            case MINION_TYPE_YELLOW:
+            case MINION_TYPE_RED:
+            case MINION_TYPE_BLUE:
+            case MINION_TYPE_GREEN:
+            case MINION_TYPE_ANGEL:
+            case MINION_TYPE_DEVIL:
+            case MINION_TYPE_CHAINSAWER:
+            case MINION_TYPE_MIGHTRANGER_BLACK:
+            case MINION_TYPE_MIGHTRANGER_BLUE:
+            case MINION_TYPE_MIGHTRANGER_PINK:
+            case MINION_TYPE_MIGHTRANGER_RED:
+            case MINION_TYPE_MIGHTRANGER_YELLOW:
+            case MINION_TYPE_PUTIN:
+            case MINION_TYPE_TRUMP:
+            case MINION_TYPE_OBAMA:
+            case MINION_TYPE_SUPREME:
+            case MINION_TYPE_RUNNER:
+            case MINION_TYPE_SKELLY:
+            case MINION_TYPE_FOOTBALLPLAYER:
+            case MINION_TYPE_LIBRE:
+            case MINION_TYPE_PEANUTMAN:
+            case MINION_TYPE_CHICKENMAN:
+            case MINION_TYPE_GOLDSKLLY:
+            case MINION_TYPE_MRSUSHI:
+            case MINION_TYPE_NACHOS:
+            case MINION_TYPE_NURSE:
+            case MINION_TYPE_BASEBALL:
+            case MINION_TYPE_ROADMAN:
+            case MINION_TYPE_CHEF:
+            case MINION_TYPE_MAN_OF_SKIN:
+            case MINION_TYPE_ASTRONAUT:
+            case MINION_TYPE_SUPERROBOT:
+            case MINION_TYPE_TIMBERMAN:
+            case MINION_TYPE_COLONEL:
+            case MINION_TYPE_POLICEMAN:
                 for(int i = 0; i < obj_Hand_Swords.Length; i++)
                 {
                     if(obj_Hand_Swords[i] != null)
@@ -183,10 +183,10 @@ public class MinionAniController : _ConstData
                 SetSubAccessoryState(!state);
                 break;
 
-            case 50134:
+            case MINION_TYPE_SWAT:
                 break;
 
-            case 50138:
+            case MINION_TYPE_SAMURAI:
                 if(itemArray == 1)
                 {
                     for(int i = 0; i < obj_Hand_Swords.Length; i++)

@@ -569,14 +569,14 @@ public class MinionController : _ConstData
 	{
 		switch(type)
 		{
-		case 50102:
+		case MINION_TYPE_YELLOW:
 			_minionArrayManager.RemoveGameObjMinion(index);
 			break;
-		case 50105:
+		case MINION_TYPE_GREEN:
 			break;
-		case 50103:
+		case MINION_TYPE_RED:
 			break;
-		case 50104:
+		case MINION_TYPE_BLUE:
 			break;
 		}
 	}

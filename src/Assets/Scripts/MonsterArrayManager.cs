@@ -197,24 +197,24 @@ public class MonsterArrayManager : _ConstData {
 	
 	void MonsterProcess(){
 		switch (t_nMonsterState) {
-            case 10101:
-            case 10102:
+            case MONSTER_STATE_BLANK:
+            case MONSTER_STATE_IDLE:
 				break;
-			case 10103:
+			case MONSTER_STATE_CREATE:
 				SetMonsterState(MONSTER_STATE_IDLE);
 				break;
-			case 10104:
+			case MONSTER_STATE_UP_DOWN_START:
 				SetMonsterState(MONSTER_STATE_UP_DOWN_ING);
 				g_ParticleManagerScript.SetBoomParticle(n_BoomParticleNum, v_BoomParticlePos, 1f, false, null, MOVE_DIRECTION_NULL);
 				break;
-			case 10105:
+			case MONSTER_STATE_UP_DOWN_ING:
 				break;
-			case 10106:
+			case MONSTER_STATE_REMOVE:
 				break;
-			case 10117:
+			case MONSTER_STATE_ING_REMOVE:
                 break;
-            case 10110:
-            case 10111:
+            case MONSTER_STATE_ATTACKED_START:
+            case MONSTER_STATE_ATTACKED_ING:
                 break;
 		}
 	}

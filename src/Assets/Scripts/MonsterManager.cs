@@ -152,22 +152,22 @@ public class MonsterManager : _ConstData {
     //////////////////////////////////////////////////////////////////////
      private void GameProcess() {
         switch(t_nGameState) {
-		case 9006:
-		case 9007:
-		case 9008:
-		case 9009:
-		case 9010:
-		case 9011:
-		case 9013:
-		case 9014:
-		case 9015:
-		case 9016:
+		case GAME_STATE_SELECT_STAGE_START:
+		case GAME_STATE_SELECT_STAGE_ING:
+		case GAME_STATE_SELECT_STAGE_END:
+		case GAME_STATE_BLANK:
+		case GAME_STATE_INTRO_START:
+		case GAME_STATE_INTRO_ING:
+		case GAME_STATE_CHEARACTER_SELECT_START:
+		case GAME_STATE_CHEARACTER_SELECT_ING:
+		case GAME_STATE_MAP_SELECT_START:
+		case GAME_STATE_MAP_SELECT_ING:
                 this.MonsterProcess();
 			break;
-		case 9020:
+		case GAME_STATE_PLAY:
                 MonsterProcess();
             break;
-		case 9023:
+		case GAME_STATE_OVER_START:
                 this.MonsterProcess();
             break;
         }
@@ -179,7 +179,7 @@ public class MonsterManager : _ConstData {
 
     private void MonsterProcess() {
         switch(g_nMonsterState) {
-		case 10101:
+		case MONSTER_STATE_BLANK:
 			this.SetMonsterState (MONSTER_STATE_IDLE);
             switch(n_MonsterType) {
             case MONSTER_TYPE_BASIC_ZOMBIE_01:
@@ -199,7 +199,7 @@ public class MonsterManager : _ConstData {
             }
             this.obj_HeadMinon = GameObject.FindGameObjectWithTag("HeadMinion");
 			break;
-		case 10102:
+		case MONSTER_STATE_IDLE:
             switch(n_MonsterType) {
             case MONSTER_TYPE_STAND_ZOMBIE_01:
             case MONSTER_TYPE_STAND_ZOMBIE_02:
@@ -211,13 +211,13 @@ public class MonsterManager : _ConstData {
                 break;
             }           
 			break;
-		case 10103:
+		case MONSTER_STATE_CREATE:
             this.SetMonsterScriptState();
 			this.SetMonsterState (MONSTER_STATE_BLANK);
 			break;
-		case 10107:
+		case MONSTER_STATE_MOVE:
 			break;
-		case 10114:
+		case MONSTER_STATE_ATTACK_START:
             switch(n_MonsterType) {
             case MONSTER_TYPE_STAND_ZOMBIE_01:
             case MONSTER_TYPE_STAND_ZOMBIE_02:
@@ -235,18 +235,18 @@ public class MonsterManager : _ConstData {
                     break;
             }
 			break;
-		case 10115:
+		case MONSTER_STATE_ATTACK_ING:
 			break;
-		case 10116:
+		case MONSTER_STATE_ATTACK_END:
 			break;   
-		case 10106:
+		case MONSTER_STATE_REMOVE:
 			this.g_MonsterArrayManagerScript.RemoveGameObjMonster (this.n_MonsterIndex);
 			this.SetMonsterState (MONSTER_STATE_IDLE);
 			break;
-		case 10117:
+		case MONSTER_STATE_ING_REMOVE:
 			break;
-		case 10110:
-        case 10111:
+		case MONSTER_STATE_ATTACKED_START:
+        case MONSTER_STATE_ATTACKED_ING:
 			SetMonsterState (MONSTER_STATE_BLANK);
             break;
         }

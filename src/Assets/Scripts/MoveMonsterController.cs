@@ -37,18 +37,18 @@ public class MoveMonsterController : _ConstData {
 	
 	void MoveMonsterprocess(){
 		switch (g_nMoveMonsterState) {
-            case 10101:
-            case 10102:
-            case 10103:
-            case 10104:
-            case 10105:
-            case 10110:
-            case 10111:
+            case MONSTER_STATE_BLANK:
+            case MONSTER_STATE_IDLE:
+            case MONSTER_STATE_CREATE:
+            case MONSTER_STATE_UP_DOWN_START:
+            case MONSTER_STATE_UP_DOWN_ING:
+            case MONSTER_STATE_ATTACKED_START:
+            case MONSTER_STATE_ATTACKED_ING:
                 break;
-            case 10106:
+            case MONSTER_STATE_REMOVE:
 				gameObject.transform.GetComponent<CapsuleCollider>().enabled = false;
                 break;
-            case 10117:
+            case MONSTER_STATE_ING_REMOVE:
                 break;
 		}
 	}

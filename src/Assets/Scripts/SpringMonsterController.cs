@@ -75,10 +75,10 @@ public class SpringMonsterController : _ConstData {
     {
         switch (g_nZombieState)
         {
-            case 10101:
-            case 10102:
+            case MONSTER_STATE_BLANK:
+            case MONSTER_STATE_IDLE:
                 break;
-            case 10103:
+            case MONSTER_STATE_CREATE:
                 for (int i = 0; i < obj_Monster.Length; i++)
                 {
                     if (i == 0)
@@ -95,21 +95,21 @@ public class SpringMonsterController : _ConstData {
                 g_animScript.SetAniState(MONSTER_STATE_CREATE);
                 SetZombieState(MONSTER_STATE_IDLE);
                 break;
-            case 10114:
+            case MONSTER_STATE_ATTACK_START:
                 g_animScript.SetAniState(MONSTER_STATE_ATTACK_START);
                 g_MonsterManagerScript.SetMonsterState(MONSTER_STATE_ATTACK_START);
                 break;
-            case 10110:
-            case 10115:
-            case 10116:
+            case MONSTER_STATE_ATTACKED_START:
+            case MONSTER_STATE_ATTACK_ING:
+            case MONSTER_STATE_ATTACK_END:
                 break;
-            case 10111:
+            case MONSTER_STATE_ATTACKED_ING:
                 break;
-            case 10104:
+            case MONSTER_STATE_UP_DOWN_START:
                 break;
-            case 10105:
+            case MONSTER_STATE_UP_DOWN_ING:
                 break;
-            case 10118:
+            case MONSTER_STATE_STEPPED:
                 break;
         }
     }

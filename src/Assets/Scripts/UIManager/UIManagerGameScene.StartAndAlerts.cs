@@ -323,30 +323,30 @@ public partial class UIManagerGameScene : _ConstData
         }
         switch (t_nGameState)
         {
-            case 9006:
+            case GAME_STATE_SELECT_STAGE_START:
                 break;
-            case 9010:
+            case GAME_STATE_INTRO_START:
                 break;
-            case 9011:
+            case GAME_STATE_INTRO_ING:
                 break;
-            case 9012:
+            case GAME_STATE_INTRO_WAIT:
                 break;
-            case 9013:
+            case GAME_STATE_CHEARACTER_SELECT_START:
                 g_GameMangerScript.SetGameState(GAME_STATE_CHEARACTER_SELECT_ING);
                 break;
-            case 9014:
+            case GAME_STATE_CHEARACTER_SELECT_ING:
                 break;
-            case 9015:
+            case GAME_STATE_MAP_SELECT_START:
                 CancelInvoke("IntroBtnsMoveIn");
                 GameObjectActiveOrUnactive(obj_MainTitleImg, false);
                 g_GameMangerScript.SetGameState(GAME_STATE_MAP_SELECT_ING);
                 break;
-            case 9016:
+            case GAME_STATE_MAP_SELECT_ING:
                 break;
-            case 9018:
+            case GAME_STATE_READY:
                 g_GameMangerScript.SetGameState(GAME_STATE_PLAY);
                 break;
-            case 9017:
+            case GAME_STATE_TUTORIAL:
 
                 if (!b_IsUITutorialDone && GameManager.Instance.N_Selected_Floor == 1)
                 {
@@ -355,7 +355,7 @@ public partial class UIManagerGameScene : _ConstData
 
                 break;
 
-            case 9020:
+            case GAME_STATE_PLAY:
                 if (!b_IsUITutorialDone && GameManager.Instance.N_Selected_Floor == 1)
                 {
                     Tutorial();
@@ -369,20 +369,20 @@ public partial class UIManagerGameScene : _ConstData
                     BoostTimeCountDown();
                 }
                 break;
-            case 9033:
+            case GAME_STATE_SETTING:
                 break;
-            case 9027:
+            case GAME_STATE_CHARACTER_GACHA_START:
                 break;
-            case 9028:
+            case GAME_STATE_CHARACTER_GACHA_ING:
                 break;
-            case 9029:
+            case GAME_STATE_CHARACTER_GACHA_END:
                 break;
-            case 9022:
-            case 9023:
+            case GAME_STATE_SUCCESS:
+            case GAME_STATE_OVER_START:
                 break;
-            case 9024:
+            case GAME_STATE_OVER:
                 break;
-            case 9030:
+            case GAME_STATE_RESTART:
                 break;
         }
     }
@@ -534,21 +534,21 @@ public partial class UIManagerGameScene : _ConstData
 
             switch (t_nGameState)
             {
-                case 9014:
+                case GAME_STATE_CHEARACTER_SELECT_ING:
 
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
 
-                case 9033:
-                case 9034:
-                case 9035:
-                case 9036:
-                case 9044:
-                case 9027:
+                case GAME_STATE_SETTING:
+                case GAME_STATE_PURCHASE_KEY:
+                case GAME_STATE_EVERY_PLAY:
+                case GAME_STATE_RANKING:
+                case GAME_STATE_FREE_AD:
+                case GAME_STATE_CHARACTER_GACHA_START:
                     StartCoroutine(BackToSelectStage());
                     break;
 
-                case 9029:
+                case GAME_STATE_CHARACTER_GACHA_END:
 
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
@@ -703,7 +703,7 @@ public partial class UIManagerGameScene : _ConstData
         b_CanPopupCrossPromotion = false;
         switch (t_nGameState)
         {
-            case 9006:
+            case GAME_STATE_SELECT_STAGE_START:
                 {
                     if (GameManager.Instance.N_UnLockedFloorNum != GameManager.Instance.N_Selected_Floor)
                     {
@@ -749,7 +749,7 @@ public partial class UIManagerGameScene : _ConstData
                     break;
                 }
 
-            case 9014:
+            case GAME_STATE_CHEARACTER_SELECT_ING:
                 {
                     n_FinalChooseMinionType = n_ChooseMinionType;
                     g_MinionManagerScript.SetChangeMinionType(n_FinalChooseMinionType);
@@ -757,28 +757,28 @@ public partial class UIManagerGameScene : _ConstData
                     StartCoroutine(CharacterChooseBackToSelectStage());
                     break;
                 }
-            case 9015:
-            case 9016:
-            case 9017:
-            case 9018:
-            case 9020:
-            case 9021:
-            case 9022:
-            case 9025:
-            case 9026:
+            case GAME_STATE_MAP_SELECT_START:
+            case GAME_STATE_MAP_SELECT_ING:
+            case GAME_STATE_TUTORIAL:
+            case GAME_STATE_READY:
+            case GAME_STATE_PLAY:
+            case GAME_STATE_PAUSE:
+            case GAME_STATE_SUCCESS:
+            case GAME_STATE_LEVEL_UP:
+            case GAME_STATE_WAVE_CLEAR:
                 {
                     n_FinalChooseMinionType = n_ChooseMinionType;
                     g_MinionManagerScript.SetChangeMinionType(n_FinalChooseMinionType);
                     break;
                 }
-            case 9010:
-            case 9011:
-            case 9012:
+            case GAME_STATE_INTRO_START:
+            case GAME_STATE_INTRO_ING:
+            case GAME_STATE_INTRO_WAIT:
                 {
 
                     break;
                 }
-            case 9029:
+            case GAME_STATE_CHARACTER_GACHA_END:
                 {
                     n_FinalChooseMinionType = n_GachaType;
                     g_MinionManagerScript.SetChangeMinionType(n_FinalChooseMinionType);

@@ -37,7 +37,7 @@ public class FloorNumberManager : _ConstData
     {
         switch (itemType)
         {
-            case 61310:
+            case FLOOR_NUM_0:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_0, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -45,7 +45,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61311:
+            case FLOOR_NUM_1:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_1, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -53,7 +53,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61312:
+            case FLOOR_NUM_2:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_2, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -61,7 +61,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61313:
+            case FLOOR_NUM_3:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_3, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -69,7 +69,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61314:
+            case FLOOR_NUM_4:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_4, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -77,7 +77,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61315:
+            case FLOOR_NUM_5:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_5, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -85,7 +85,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61316:
+            case FLOOR_NUM_6:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_6, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -93,7 +93,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61317:
+            case FLOOR_NUM_7:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_7, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -101,7 +101,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61318:
+            case FLOOR_NUM_8:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_8, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
@@ -109,7 +109,7 @@ public class FloorNumberManager : _ConstData
                 a_FloorNumObjArray[index].SetIndex(index);
                 parent.transform.GetComponent<FloorParentArray>().InputNumber(a_FloorNumObjArray[index]);
                 break;
-            case 61319:
+            case FLOOR_NUM_9:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_9, createPos, Quaternion.identity);
                 a_FloorNumObjArray[index] = a_FloorNumTransform.GetComponent<FloorNumberController>();
                 a_FloorNumObjArray[index].SetRotation(270, 270);
