@@ -54,7 +54,7 @@ public class GameplayTests
 		Do("swipe " + direction, "wait 3");
 	}
 
-	// J6: on floor 1 each hint waits for its own swipe (up, right, down, left), then the boost popup, then a right swipe
+	// On floor 1 each hint waits for its own swipe (up, right, down, left), then the boost popup, then a right swipe
 	// that freezes the hero and a second one that boosts it; only then the pause button shows and the clock runs.
 	[Fact]
 	public void FloorOneTutorial_HintsUpRightDownLeft_BoostPopup_DoubleSwipe_ThenTheTimerStarts()
@@ -110,7 +110,7 @@ public class GameplayTests
 		Assert.True(ui.Img_TimeBar.fillAmount < 1f);
 	}
 
-	// J7 (floor 2: no tutorial): the first move is always up; a reversal mid-run takes the hero back; each run ends at a wall.
+	// On floor 2 (no tutorial) the first move is always up; a reversal mid-run takes the hero back; each run ends at a wall.
 	[Fact]
 	public void Swipes_RunTheHeroCellByCellUntilAWall_ReversalsAndTurnsWork()
 	{
@@ -143,7 +143,7 @@ public class GameplayTests
 		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count == 1 && UI.obj_GamePlay_UI.activeSelf));
 	}
 
-	// J8 (floor 1, second stage): a turn mid-run into the exit row stops before the closed exit; the tutorial's route then
+	// On floor 1's second stage a turn mid-run into the exit row stops before the closed exit; the tutorial's route then
 	// picks up every survivor into the trail, the last one opens the exit, and the hero and trail leave through it.
 	[Fact]
 	public void Survivors_JoinTheTrail_TheLastOneOpensTheExit()
@@ -175,7 +175,7 @@ public class GameplayTests
 		Assert.True(WaitFor(() => Game.N_Floor_Stage_Count == 2, 8));
 	}
 
-	// J9 (floor 2): the axe on the way up is picked up; the zombie on the top row dies under it, the axe is spent, and the
+	// On floor 2 the axe on the way up is picked up; the zombie on the top row dies under it, the axe is spent, and the
 	// kill is saved. The timberman's chainsaw is lost 3 s after the pickup; touching the zombie without it kills the hero.
 	// The super robot picks up his own weapon, the beam saber, on the same way up.
 	[Fact]
@@ -205,7 +205,7 @@ public class GameplayTests
 		Assert.True(Minions.GetIsHadWeapon());
 	}
 
-	// J10: a second swipe the same way boosts once per stage while the gauge drains. On floor 4 (an axe, then a zombie, up
+	// A second swipe the same way boosts once per stage while the gauge drains. On floor 4 (an axe, then a zombie, up
 	// the first column) the SWAT hero instead spends 2 of 10 shots on a bullet that kills the zombie before the hero
 	// touches it (a shot kill is not counted). On floor 3's first stage (an axe up the first column, a zombie to the right
 	// of its end) the Samurai's boost ignores the axe and slays the zombie it runs into without a weapon.
@@ -244,7 +244,7 @@ public class GameplayTests
 		Assert.Equal(_ConstData.GAME_STATE_PLAY, State);
 	}
 
-	// J11 (floor 2, along the maps' route): the gas zombie's puff makes a hero entering its cloud within 0.7 s dizzy (speed 1
+	// On floor 2, along the maps' route, the gas zombie's puff makes a hero entering its cloud within 0.7 s dizzy (speed 1
 	// for 3 s), later it does nothing; the half zombie's grab cell in front of it kills the hero. On floor 5's first stage
 	// the timberman, his chainsaw gone, runs into the gas zombie, which lunges onto him in 1.2 s.
 	[Fact]
@@ -276,7 +276,7 @@ public class GameplayTests
 		Assert.True(Vector3.Distance(Hero.transform.position, gasZombie.position) < 0.001f);
 	}
 
-	// J11 blood (floor 4 stage 1, seeded: the blood zombie faces the first column, its acid's spot two cells ahead): from 0.5 to
+	// Floor 4 stage 1, seeded (the blood zombie faces the first column, its acid's spot two cells ahead): from 0.5 to
 	// 1.6 s after a spit the acid kills the hero running up through that spot, armed or not; at other times it runs past.
 	[Fact]
 	public void BloodAcidKillsOnlyWhileItLies()
