@@ -158,7 +158,7 @@ public class ArrayManager : _ConstData
             mapData = SimpleJSON.JSONNode.Parse(jsonString);
 
             //For Data기획
-            GameManager.Instance.F_FloorLimitTime = (float)mapData[floor - 1]["limitTime"].AsFloat;
+            GameManager.Instance.F_FloorLimitTime = mapData[floor - 1]["limitTime"].AsFloat;
             GameManager.Instance.N_Floor_Stage_Play_Count = mapData[floor - 1]["stageCount"].AsInt;
             GameManager.Instance.N_PlayerSightRange = mapData[floor - 1]["sightLength"].AsInt;
             GameManager.Instance.N_Next_Floor_Need_Key_Count = mapData[GameManager.Instance.N_UnLockedFloorNum]["needKeyCount"].AsInt;
@@ -255,7 +255,7 @@ public class ArrayManager : _ConstData
 
                 // 타일이 아닌 영역은
                 // 배경 Tile 을 그려줌
-                if (g_ObjectTileArray[i, j] != 62)
+                if (g_ObjectTileArray[i, j] != MAP_TILE_BLANK)
                 {
                     if (g_ObjectTileArray[i, j] >= 51 || g_ObjectTileArray[i, j] == 1 || g_ObjectTileArray[i, j] == 2)
                     {
@@ -337,16 +337,16 @@ public class ArrayManager : _ConstData
                     switch (g_ObjectTileArray[i, j])
                     {
                         // 아이템을 먹기위한 출구문임.
-                        case 2:
+                        case MAP_TILE_END:
                             SetExitDoorClose(i, j);
                             break;
-                        case 21:
+                        case MAP_TILE_VICTIM_LADY_01:
                             GameManager.Instance.N_VictimCount++;
                             Vector3 mycustompos = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
                             g_MinionManagerScript.CreateVictim(MINION_TYPE_SURVIVOR_OFFICELADY_01, mycustompos, i, j, 180f);
                             break;
                         // Random OfficeMan
-                        case 22:
+                        case MAP_TILE_VICTIM_MAN_01:
                             Vector3 mycustompos2 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
                             GameManager.Instance.N_VictimCount++;
                             int randomInt = g_MinionManagerScript.RandomRange(0, 8);
@@ -374,7 +374,7 @@ public class ArrayManager : _ConstData
                         // 좀비
 
 
-                        case 31:
+                        case MAP_TILE_ZOMBIE_01:
                             Vector3 mycustompos3 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
                             // 확률로 몬스터 생성
                             int randomBodyBlockZombieInt = Random.Range(0, 4);
@@ -387,50 +387,50 @@ public class ArrayManager : _ConstData
                                 g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_STAND_ZOMBIE_02, mycustompos3, i, j, MOVE_DIRECTION_BACK);
                             }
                             break;
-                        case 32:
-                        case 33:
-                        case 34:
-                        case 35:
+                        case MAP_TILE_ZOMBIE_HALF_LEFT:
+                        case MAP_TILE_ZOMBIE_HALF_UP:
+                        case MAP_TILE_ZOMBIE_HALF_RIGHT:
+                        case MAP_TILE_ZOMBIE_HALF_DOWN:
                             Vector3 mycustompos4 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
-                            if (g_ObjectTileArray[i, j] == 32) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_LEFT);
-                            else if (g_ObjectTileArray[i, j] == 33) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_FORWARD);
-                            else if (g_ObjectTileArray[i, j] == 34) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_RIGHT);
-                            else if (g_ObjectTileArray[i, j] == 35) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_BACK);
+                            if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_HALF_LEFT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_LEFT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_HALF_UP) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_FORWARD);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_HALF_RIGHT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_RIGHT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_HALF_DOWN) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_HALF_ZOMBIE, mycustompos4, i, j, MOVE_DIRECTION_BACK);
                             break;
                         //------------------------------------------------------------------
-                        case 36:
-                        case 37:
-                        case 38:
-                        case 39:
+                        case MAP_TILE_ZOMBIE_GAS_LEFT:
+                        case MAP_TILE_ZOMBIE_GAS_UP:
+                        case MAP_TILE_ZOMBIE_GAS_RIGHT:
+                        case MAP_TILE_ZOMBIE_GAS_DOWN:
                             Vector3 mycustompos5 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
-                            if (g_ObjectTileArray[i, j] == 36) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_LEFT);
-                            else if (g_ObjectTileArray[i, j] == 37) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_FORWARD);
-                            else if (g_ObjectTileArray[i, j] == 38) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_RIGHT);
-                            else if (g_ObjectTileArray[i, j] == 39) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_BACK);
+                            if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_GAS_LEFT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_LEFT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_GAS_UP) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_FORWARD);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_GAS_RIGHT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_RIGHT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_GAS_DOWN) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_GAS_ZOMBIE, mycustompos5, i, j, MOVE_DIRECTION_BACK);
 
                             break;
-                        case 42:
-                        case 43:
-                        case 44:
-                        case 45:
+                        case MAP_TILE_ZOMBIE_BLOOD_LEFT:
+                        case MAP_TILE_ZOMBIE_BLOOD_UP:
+                        case MAP_TILE_ZOMBIE_BLOOD_RIGHT:
+                        case MAP_TILE_ZOMBIE_BLOOD_DOWN:
                             Vector3 mycustompos6 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
-                            if (g_ObjectTileArray[i, j] == 42) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_LEFT);
-                            else if (g_ObjectTileArray[i, j] == 43) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_FORWARD);
-                            else if (g_ObjectTileArray[i, j] == 44) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_RIGHT);
-                            else if (g_ObjectTileArray[i, j] == 45) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_BACK);
+                            if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_BLOOD_LEFT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_LEFT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_BLOOD_UP) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_FORWARD);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_BLOOD_RIGHT) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_RIGHT);
+                            else if (g_ObjectTileArray[i, j] == MAP_TILE_ZOMBIE_BLOOD_DOWN) g_MonsterArrayManagerScript.CreateZombie(MONSTER_TYPE_BLOOD_ZOMBIE, mycustompos6, i, j, MOVE_DIRECTION_BACK);
 
                             break;
                         //////////////////////////////////////////////////////무기///////////////////////////////////////////////////
                         // 주인공이 주울 무기류//
-                        case 12:
+                        case MAP_TILE_ITEM_WEAPON:
                             //기준 마넨져에 할당된 최초 미니언 포탈 위치와
                             //j, i for문에 의해서 타일 마다 위치를 더해줌
                             Vector3 mycustompos7 = new Vector3(g_MinionManagerScript.g_MinionCreatePos.transform.position.x + j, g_MinionManagerScript.g_MinionCreatePos.transform.position.y, g_MinionManagerScript.g_MinionCreatePos.transform.position.z + i);
                             g_ItemManagerScript.SetWeaponItem(mycustompos7, i, j);
                             break;
-                        case 13:
+                        case MAP_TILE_ITEM_CLOCK:
                             break;
-                        case 11:
+                        case MAP_TILE_ITEM_COIN:
                             break;
                         //////////////////////////////////////////////////무기///////////////////////////////////////////////////
                         default: break;
@@ -462,19 +462,19 @@ public class ArrayManager : _ConstData
         n_ExitDoorPosX = posX;
 
         obj_MapTile_ExitDoor.transform.position = new Vector3(g_MinionCreatePos.transform.position.x + posX, g_MinionCreatePos.transform.position.y, g_MinionCreatePos.transform.position.z + posY);
-        g_ObjectTileArray[posY, posX] = 62;
+        g_ObjectTileArray[posY, posX] = MAP_TILE_BLANK;
         CloseExitDoor();
     }
 
     public void ExitDoorOpen()
     {
-        g_ObjectTileArray[n_ExitDoorPosY, n_ExitDoorPosX] = 2;
+        g_ObjectTileArray[n_ExitDoorPosY, n_ExitDoorPosX] = MAP_TILE_END;
         OpenDoor(); 
     }
 
     public void ForceExitDoorClose()
     {
-        g_ObjectTileArray[n_ExitDoorPosY, n_ExitDoorPosX] = 62;
+        g_ObjectTileArray[n_ExitDoorPosY, n_ExitDoorPosX] = MAP_TILE_BLANK;
         CloseExitDoor();
     }
 
