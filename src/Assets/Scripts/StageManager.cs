@@ -143,7 +143,7 @@ public class StageManager : _ConstData
 			{//b_TouchUI는 터치다운/터치업의 범위가 UI일때를 의미하므로. 이전의 SetElevator Default를 포함한 Move는 같이 있어선 안된다
 				MoveDefaultPosElevator(); // 층 이동
 
-				StartCoroutine(SwitchFloorInfo((int)GameManager.Instance.N_Selected_Floor));
+				StartCoroutine(SwitchFloorInfo(GameManager.Instance.N_Selected_Floor));
 
 				Invoke("ActiveAcceptSwipe", 0.2f);
 
@@ -495,7 +495,7 @@ public class StageManager : _ConstData
 
 		b_AcceptSwipe = true;
 		obj_Floor_Info.SetActive(true);
-		SetFloorInfo((int)GameManager.Instance.N_UnLockedFloorNum);
+		SetFloorInfo(GameManager.Instance.N_UnLockedFloorNum);
 
 		obj_Floor_Info.transform.DOLocalMoveX(10.44f, 0.5f);
 		StartCoroutine(BlurClearStart(0.5f));

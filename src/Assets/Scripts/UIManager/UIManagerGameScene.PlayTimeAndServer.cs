@@ -534,14 +534,12 @@ public partial class UIManagerGameScene : _ConstData
 
     public int imageWidth(int height, int originalWidth, int originalHeight)
     {
-        int a = height * originalWidth / originalHeight;
-        return a;
+        return height * originalWidth / originalHeight;
     }
 
     public int imageHeight(int width, int originalWidth, int originalHeight)
     {
-        int a = width * originalHeight / originalWidth;
-        return a;
+        return width * originalHeight / originalWidth;
     }
 
     public void SetInitStageData()

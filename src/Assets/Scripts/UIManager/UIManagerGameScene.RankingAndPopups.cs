@@ -701,7 +701,7 @@ public partial class UIManagerGameScene : _ConstData
 
     private void GachaRedNewIconActive()
     {
-        if (GameManager.Instance.N_keyCount >= 7)
+        if (GameManager.Instance.N_keyCount >= n_GachaConsumeKeyCount)
         {
             obj_Gacha_New_01.SetActive(true);
             obj_Gacha_New_02.SetActive(true);
