@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class MinionArrayManager : _ConstData
 {
-    //튜토리얼 진행 중 게임 스테이트
-    private const int GAME_STATE_TUTORIAL_PLAYING = 9017;
-
     //맵 사이즈에 맞게 조절되는 엘리먼트 스크립트
     public UIManagerGameScene g_UIManagerScript;
     public MonsterArrayManager g_MonsterArrayManagerScript;
@@ -1287,7 +1284,7 @@ public class MinionArrayManager : _ConstData
             {
                 case GAME_STATE_SELECT_STAGE_START:
                     break;
-                case GAME_STATE_TUTORIAL_PLAYING:
+                case GAME_STATE_TUTORIAL:
                     if (b_isPlaying && !b_TutorialJustFinish && GameManager.Instance.N_Selected_Floor == 1)
                     {
                         TutorialCheckSwipe();
@@ -1330,7 +1327,7 @@ public class MinionArrayManager : _ConstData
             n_heldCount++;
             switch (t_nGameState)
             {
-                case GAME_STATE_TUTORIAL_PLAYING:
+                case GAME_STATE_TUTORIAL:
                     if (b_isPlaying && b_IsDraging && n_heldCount > 6)
                     {
                         if (!b_TutorialJustFinish && GameManager.Instance.N_Selected_Floor == 1)
