@@ -149,7 +149,7 @@ public static class Host
 		o.WriteLine("hero preview: " + (sm.obj_SelectCharacterPanel.activeInHierarchy && x >= 0 && x <= Screen.width ? "shown" : "hidden"));
 		// In a stage: the hero's cell (row from the bottom, column), its state, the trail, the weapon, victims left, kills.
 		MinionArrayManager mam = GameObject.Find("MinionArrayManager").GetComponent<MinionArrayManager>();
-		MinionController head = state >= 9017 && state <= 9024 && mam.arraySnakeMinions != null ? mam.arraySnakeMinions[0] : null;
+		MinionController head = state >= _ConstData.GAME_STATE_TUTORIAL && state <= _ConstData.GAME_STATE_OVER && mam.arraySnakeMinions != null ? mam.arraySnakeMinions[0] : null;
 		if (head != null)
 			o.WriteLine("hero: cell " + head.GetCurYPos() + "," + head.GetCurXPos() + " " + head.GetMinionState() + ", trail " + (mam.GetSnakeTailCount() - 1) +
 				(mam.GetIsHadWeapon() ? ", weapon" : "") + ", victims left " + typeof(UIManagerGameScene).GetField("n_VictimCount", BindingFlags.NonPublic | BindingFlags.Instance)

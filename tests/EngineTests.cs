@@ -65,8 +65,8 @@ public class EngineTests
 		var parentArray = floorNumPos.AddComponent<FloorParentArray>();
 		Engine.EndLoad();
 
-		manager.CreateFloorNum(61312, new Vector3(1, 2, 3), floorNumPos);
-		manager.CreateFloorNum(61317, new Vector3(2, 2, 3), floorNumPos);
+		manager.CreateFloorNum(_ConstData.FLOOR_NUM_2, new Vector3(1, 2, 3), floorNumPos);
+		manager.CreateFloorNum(_ConstData.FLOOR_NUM_7, new Vector3(2, 2, 3), floorNumPos);
 
 		Assert.Equal(2, floorNumPos.transform.childCount);
 		Transform two = floorNumPos.transform.GetChild(0);

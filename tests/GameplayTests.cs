@@ -152,7 +152,7 @@ public class GameplayTests
 		PlayTutorial();
 		int[,] grid = Grid;
 		int row = 1;
-		while (grid[row, 8] != 62)
+		while (grid[row, 8] != _ConstData.MAP_TILE_BLANK)
 			row++;
 		int victims = Game.N_VictimCount;
 		int saved = Game.SaveData.SaveData_Save_Survivor_Count;
@@ -168,7 +168,7 @@ public class GameplayTests
 			Swipe(d);
 		Assert.Equal(victims, Minions.GetSnakeTailCount() - 1);
 		Assert.Equal(saved + victims, Game.SaveData.SaveData_Save_Survivor_Count);
-		Assert.Equal(2, grid[row, 8]);
+		Assert.Equal(_ConstData.MAP_TILE_END, grid[row, 8]);
 		Assert.True(GameObject.Find("ArrayManager").GetComponent<ArrayManager>().obj_ExitLight.activeSelf);
 
 		Do("swipe right");
@@ -235,7 +235,7 @@ public class GameplayTests
 		Assert.Equal(_ConstData.GAME_STATE_PLAY, State);
 
 		Play(3, _ConstData.MINION_TYPE_SAMURAI);
-		Assert.Equal(31, Grid[5, 2]);
+		Assert.Equal(_ConstData.MAP_TILE_ZOMBIE_01, Grid[5, 2]);
 		Do("swipe up", "swipe up", "wait 0.5");
 		Assert.True(Minions.GetSamuraiBoost());
 		Assert.False(Minions.GetIsHadWeapon());
@@ -284,7 +284,7 @@ public class GameplayTests
 		foreach (float spit in new[] { 0.34f, 2.09f })   // the hero reaches the spot about 1.96 s after the swipe
 		{
 			Play(4, seed: 2);
-			Assert.Equal(44, Grid[6, 3]);
+			Assert.Equal(_ConstData.MAP_TILE_ZOMBIE_BLOOD_RIGHT, Grid[6, 3]);
 			Animator blood = Clip("CreateBloodAcid");
 			while (Math.Abs(Time.time - blood.Host_EventAt - spit) > 0.011f)
 				Engine.Step();

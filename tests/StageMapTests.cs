@@ -48,9 +48,9 @@ public class StageMapTests
 
 		// Each stage by the row of its exit: the tutorial's last run goes right along that row into the exit at column 8.
 		var survivors = new Dictionary<int, (int y, int x, int type)[]> {
-			{ 3, new[] { (6, 1, 21) } },
-			{ 2, new[] { (8, 4, 22) } },
-			{ 4, new[] { (2, 1, 21), (5, 4, 22) } } };
+			{ 3, new[] { (6, 1, _ConstData.MAP_TILE_VICTIM_LADY_01) } },
+			{ 2, new[] { (8, 4, _ConstData.MAP_TILE_VICTIM_MAN_01) } },
+			{ 4, new[] { (2, 1, _ConstData.MAP_TILE_VICTIM_LADY_01), (5, 4, _ConstData.MAP_TILE_VICTIM_MAN_01) } } };
 		var exitRows = new List<int>();
 		for (int stage = 0; stage < 3; stage++)
 		{

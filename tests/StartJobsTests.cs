@@ -150,7 +150,7 @@ public class StartJobsTests
 		{
 			string path = Path.Combine(Engine.ResourcesFolder, "StageJson", "stage_" + floor.ToString("0000") + stage.ToString("00") + ".json");
 			int[] data = JsonDocument.Parse(File.ReadAllText(path)).RootElement.GetProperty("layers")[0].GetProperty("data").EnumerateArray().Select(e => e.GetInt32()).ToArray();
-			return Enumerable.Range(0, h * w).All(k => grid[h - 1 - k / w, k % w] == (data[k] == 2 ? 62 : data[k]));
+			return Enumerable.Range(0, h * w).All(k => grid[h - 1 - k / w, k % w] == (data[k] == _ConstData.MAP_TILE_END ? _ConstData.MAP_TILE_BLANK : data[k]));
 		});
 		Assert.NotNull(GameObject.FindWithTag("HeadMinion"));
 	}
