@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// The stand-in engine running first-commit scripts: messages, Invoke, Destroy, OnGUI, Instantiate through the pool, Time.
+// The stand-in engine running the game's own scripts: messages, Invoke, Destroy, OnGUI, Instantiate through the pool, Time.
 [Collection("Engine")]
 public class EngineTests
 {
