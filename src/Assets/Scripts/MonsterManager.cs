@@ -226,7 +226,7 @@ public class MonsterManager : _ConstData {
                 this.gameObject.transform.DOLookAt(this.obj_HeadMinon.transform.position, 1.0f);
                 break;
             case MONSTER_TYPE_GAS_ZOMBIE:
-                StartCoroutine(HalfZombieAttackPlayer());
+                StartCoroutine(GasZombieAttackPlayer());
                 this.SetMonsterState(MONSTER_STATE_ATTACK_ING);
                 break;
             case MONSTER_TYPE_MID_BOSS_SLIME:
@@ -252,7 +252,7 @@ public class MonsterManager : _ConstData {
         }
     }
 
-    private IEnumerator HalfZombieAttackPlayer() {
+    private IEnumerator GasZombieAttackPlayer() {
         this.obj_HeadMinon = GameObject.FindGameObjectWithTag("HeadMinion");
         this.gameObject.transform.DOLocalMove(this.obj_HeadMinon.transform.position, 1.2f);
         yield return new WaitForSeconds(1.0f);

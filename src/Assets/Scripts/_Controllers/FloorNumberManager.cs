@@ -21,21 +21,21 @@ public class FloorNumberManager : _ConstData
         a_FloorNumObjArray = new FloorNumberController[12];
     }
 
-    public void CreateFloorNum(int itemType, Vector3 createPos, GameObject parent)
+    public void CreateFloorNum(int floorNumType, Vector3 createPos, GameObject parent)
     {
         for(int arrayIndex = 0; arrayIndex < a_FloorNumObjArray.Length; arrayIndex++)
         {
             if(a_FloorNumObjArray[arrayIndex] == null)
             {
-                SetFloorNum(arrayIndex, itemType, createPos, parent);
+                SetFloorNum(arrayIndex, floorNumType, createPos, parent);
                 break;
             }
         }
     }
 
-    public void SetFloorNum(int index, int itemType, Vector3 createPos, GameObject parent)
+    public void SetFloorNum(int index, int floorNumType, Vector3 createPos, GameObject parent)
     {
-        switch (itemType)
+        switch (floorNumType)
         {
             case FLOOR_NUM_0:
                 a_FloorNumTransform = EZ_Pooling.EZ_PoolManager.Spawn(number_0, createPos, Quaternion.identity);
